@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.OleDb;
 using System.Linq;
 using Language;
+using Records;
 
 
 public class DataBase
@@ -681,7 +682,8 @@ public class DataBase
                     + "," + col["PersonelID"].ToString() + "," + col["OlayID"].ToString() + "," + col["TypeID"].ToString() + ")";
                 cm.Parameters.Add(prmTarih);
                 cm.Parameters.AddWithValue("@CardID", col["CardID"].ToString());
-                cm.ExecuteNonQuery();
+                // A record already split (a duplicate in the unique index) is passed over, and the rest go on.
+                try { cm.ExecuteNonQuery(); } catch (OleDbException ole) when (ole.ErrorCode == -2147467259) { }
                 cm.Parameters.Clear();
             }
         }

@@ -5,6 +5,8 @@ using System.Windows.Forms;
 using System.Security.Cryptography;
 using System.Xml;
 using System.Linq;
+using Records;
+using Mesaj;
 
 namespace CALRAVEL
 {

@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using System.IO;
 using System.Security.AccessControl;
 using System.Data;
+using Records;
 
 public static class Extensions
 {

@@ -4,9 +4,8 @@ using System.Windows.Forms;
 using ZVDeviceDLL;
 using Records;
 using Language;
-using DataBase;
 using System.Data.OleDb;
-using Metin = Language.Metinler.Metin;
+using static Language.Metinler;
 
 namespace V1000DLL
 {
@@ -229,6 +228,7 @@ namespace V1000DLL
                     if (KayitlariAlFormGeldimi) { DataBase.kayitlariEkle(ConTempSTR, "Temp", "", "", DateTime.Now, 3); }
                     // Clearing runs only after the whole read loop. A cancel or an exception
                     // leaves the records on the device.
+                    if (isSettime) mDevice.SetDeviceTime(DeviceList[SeriN]);
                     if (isdelete) mDevice.ClearRecord(DeviceList[SeriN]);
                 }
                 catch { hata = 98; }

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
-using Data;
-using Language.Metinler;
+using static CALRAVEL.Data;
+using static Language.Metinler;
 using System;
 using System.Drawing; 
 

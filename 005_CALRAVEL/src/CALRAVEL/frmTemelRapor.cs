@@ -1,5 +1,6 @@
 using System; using System.Collections.Generic; using System.Collections; using System.ComponentModel; using System.Data; using System.Drawing; using System.Text; using System.Windows.Forms; using System.Data.OleDb; using System.Reflection; using System.Linq; using DGVPrinterHelper;
 using Language; using Excel = Microsoft.Office.Interop.Excel; using Mesaj; using Font = System.Drawing.Font;
+using CALRAVEL.Rapor; using CALRAVEL.EMail;
 namespace CALRAVEL
 {
     public class frmTemelRapor : Form

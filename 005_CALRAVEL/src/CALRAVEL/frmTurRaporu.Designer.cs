@@ -1,4 +1,4 @@
-using Language.Metinler;
+using static Language.Metinler;
 
 namespace CALRAVEL
 {

@@ -9,9 +9,9 @@ using System.Windows.Forms;
 using System.Reflection;
 using CALRAVEL.Rapor;
 using Excel = Microsoft.Office.Interop.Excel;
-using Language.Metinler;
+using static Language.Metinler;
 using System.Runtime.InteropServices;
-using CALRAVEL.Data;
+using static CALRAVEL.Data;
 using DGVPrinterHelper;
 
 namespace CALRAVEL
@@ -53,14 +53,14 @@ namespace CALRAVEL
             dgvOzet.Columns[Plan.Name].Visible = dgvOzet.Columns[PlanZaman.Name].Visible=planvarmi;
             btnExcelTumu.Visible = inifile.GetirBool("TourReport", "SendAllExcel", false);
             btnEmail.Visible = inifile.GetirBool("Email", "Visible", false);
-            dtpIlkTarih.Value = Data.Data.IlkTar;
-            dtpSonTarih.Value = Data.Data.SonTar;
-            dtpIlkZaman.Value = Data.Data.IlkZam;
-            dtpSonZaman.Value = Data.Data.SonZam;
-            if (Data.Data.Turlar == null) { Data.Data.TurDoldur(); }
+            dtpIlkTarih.Value = Data.IlkTar;
+            dtpSonTarih.Value = Data.SonTar;
+            dtpIlkZaman.Value = Data.IlkZam;
+            dtpSonZaman.Value = Data.SonZam;
+            if (Data.Turlar == null) { Data.TurDoldur(); }
             // Copied so the "Hepsi" row goes only into this form's list and not into the shared
-            // Data.Data.Turlar table.
-            Tur = Data.Data.Turlar.Copy();
+            // Data.Turlar table.
+            Tur = Data.Turlar.Copy();
             DataRow dr = Tur.NewRow();
             // TurID "0" marks "all tours"; btnArastir_Click tests for this value.
             dr["TurID"] = "0";
@@ -466,7 +466,7 @@ namespace CALRAVEL
 
         private void btnArastir_Click(object sender, EventArgs e)
         {
-            if (Data.Data.TarihKontrol(dtpIlkTarih.Value, dtpIlkZaman.Value, dtpSonTarih.Value, dtpSonZaman.Value))
+            if (Data.TarihKontrol(dtpIlkTarih.Value, dtpIlkZaman.Value, dtpSonTarih.Value, dtpSonZaman.Value))
             {
                 btnArastir.Text = Metin.Getir("txt16");
                 dgvOzet.Rows.Clear();
@@ -505,7 +505,7 @@ namespace CALRAVEL
                 // OLE DB binds parameters by position, so IlkTarih must come before SonTarih in
                 // the array, as they appear in the query text. Rows come back ordered by TurID,
                 // Tarih, Saat.
-                DataTable dt = DataBase.Data.tabloOlustur(Data.Data.ConSTRTemelRapor, "SELECT * from TemelRapor where ((DateValue(Tarih)+TimeValue(Saat)) between  [@IlkTarih] and [@SonTarih])" + zamanData + sql1 + " order by TurID, Tarih, Saat asc", new[] { IlkTarih, SonTarih });
+                DataTable dt = DataBase.tabloOlustur(Data.ConSTRTemelRapor, "SELECT * from TemelRapor where ((DateValue(Tarih)+TimeValue(Saat)) between  [@IlkTarih] and [@SonTarih])" + zamanData + sql1 + " order by TurID, Tarih, Saat asc", new[] { IlkTarih, SonTarih });
 
 
                 TurRapor dtr = new TurRapor();
@@ -559,10 +559,10 @@ namespace CALRAVEL
                 dgvOzet.ClearSelection();
                 dgvAyrinti.DataSource = null;
                 //son aranan verileri depoluyoruz date o yüzden değişkene atadık.
-                Data.Data.IlkTar = dtpIlkTarih.Value;
-                Data.Data.SonTar = dtpSonTarih.Value;
-                Data.Data.IlkZam = dtpIlkZaman.Value;
-                Data.Data.SonZam = dtpSonZaman.Value;
+                Data.IlkTar = dtpIlkTarih.Value;
+                Data.SonTar = dtpSonTarih.Value;
+                Data.IlkZam = dtpIlkZaman.Value;
+                Data.SonZam = dtpSonZaman.Value;
 
 
 
