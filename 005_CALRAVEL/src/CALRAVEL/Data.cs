@@ -3,6 +3,8 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.IO;
 using System.Data;
+using System.Linq;
+using Records;
 
 namespace CALRAVEL
 {
@@ -84,6 +86,45 @@ namespace CALRAVEL
         public static void TurDoldur()
         {
             Turlar = DataBase.tabloOlustur(ConSTR, "select Distinct(TurID), Isim, Uzunluk, BaslangicID, Tolerans from Tur order by TurID");
+        }
+
+        /// <summary>
+        /// Splits read records into TemelRapor by their cards in Kart: 1 point (with its tour), 2
+        /// staff, 3 event, a card not in Kart 5. Every row carries the last staff card read before
+        /// it on the same reader. The readers are registered, the records marked in Temp and kept
+        /// in Veriler. Returns true on an error; mesaj gets the notes and the error.
+        /// </summary>
+        public static bool KayitlariBol(RecordList kayitlar, ref string mesaj)
+        {
+            string okuyucuAdi = "";
+            foreach (int okuyucu in kayitlar.Select(k => k.ReaderID).Distinct())
+                mesaj += DataBase.OkuyucuKaydet(ConSTR, okuyucu.ToString(), ref okuyucuAdi);
+            DataTable kartlar = DataBase.tabloOlustur(ConSTR, "select CardID, TypeID, MemberID from Kart");
+            DataTable noktalar = DataBase.tabloOlustur(ConSTR, "select CardID, TurID from Nokta");
+            DataTable veri = new DataTable();
+            foreach (string sutun in new[] { "Reader", "Tarih", "Saat", "CardID", "TurID", "NoktaID", "PersonelID", "OlayID", "TypeID" })
+                veri.Columns.Add(sutun, typeof(object));
+            var sonPersonel = new System.Collections.Generic.Dictionary<int, int>();
+            foreach (Record kayit in kayitlar.OrderBy(k => k.ReaderID).ThenBy(k => k.Time))
+            {
+                int tip = 5, uye = 0, tur = 0, personel;
+                DataRow kart = kartlar.AsEnumerable().FirstOrDefault(r => r["CardID"].ToString() == kayit.CardID);
+                if (kart != null) { tip = Convert.ToInt32(kart["TypeID"]); uye = Convert.ToInt32(kart["MemberID"]); }
+                if (tip == 1)
+                {
+                    DataRow nokta = noktalar.AsEnumerable().FirstOrDefault(r => Convert.ToInt32(r["CardID"]) == uye);
+                    if (nokta != null && nokta["TurID"] != DBNull.Value) tur = Convert.ToInt32(nokta["TurID"]);
+                }
+                if (tip == 2) sonPersonel[kayit.ReaderID] = uye;
+                sonPersonel.TryGetValue(kayit.ReaderID, out personel);
+                veri.Rows.Add(kayit.ReaderID, kayit.Time.Date, kayit.Time, kayit.CardID, tur, tip == 1 ? uye : 0, personel, tip == 3 ? uye : 0, tip);
+            }
+            string hata = "";
+            if (DataBase.Bol(ConSTRTemelRapor, veri.Select(), ref hata)) { mesaj += hata; return true; }
+            hata = DataBase.TempRecordCheck(kayitlar, ConTempSTR);
+            mesaj += hata;
+            Veriler = kayitlar;
+            return hata != "";
         }
 
         #region TextBox Filters
