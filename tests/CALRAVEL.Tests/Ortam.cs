@@ -38,6 +38,7 @@ namespace CALRAVEL.Tests
             File.WriteAllText(Path.Combine(Dizin, "V1200.ini"), "[System]\nLanguage=tr-TR\n" + ini);
             Data.Turlar = null; Data.Yetki = 0; Data.Veriler = new RecordList();
             Data.IlkTar = new DateTime(2026, 12, 1); Data.SonTar = new DateTime(2026, 12, 31);
+            Data.IlkZam = DateTime.Today; Data.SonZam = DateTime.Today.AddMinutes(23 * 60 + 59);
         }
 
         /// <summary>
@@ -75,8 +76,10 @@ namespace CALRAVEL.Tests
             var timer = new Timer { Interval = 150 };
             timer.Tick += (s, e) =>
             {
+                // Answered later, so that a window it opens has a running timer too.
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                    if (f.Visible && !islenen.Contains(f) && yanit(f)) islenen.Add(f);
+                    if (f.Visible && islenen.Add(f))
+                        f.BeginInvoke((Action)(() => { if (!yanit(f)) islenen.Remove(f); }));
             };
             timer.Start();
             try { eylem(); }
@@ -91,6 +94,21 @@ namespace CALRAVEL.Tests
         }
 
         public static bool MesajKutusu(Form f) { return f.GetType().Name == "MessageBoxForm"; }
+
+        /// <summary>Clicks the button of a window by its text (Mono's dialogs have no names).</summary>
+        public static void Dugme(Form f, string metin)
+        {
+            f.Controls.OfType<Button>().First(b => b.Text == metin).PerformClick();
+        }
+
+        /// <summary>Answers Mono's open or save dialog with a file.</summary>
+        public static bool DosyaSec(Form f, string yol)
+        {
+            if (f.Text != "Save As" && f.Text != "Open") return false;
+            f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle != ComboBoxStyle.DropDownList).Text = yol;
+            Dugme(f, f.Text == "Open" ? "Open" : "Save");
+            return true;
+        }
 
         public static void Tikla(Control kok, string ad) { ((Button)kok.Controls.Find(ad, true)[0]).PerformClick(); }
 
