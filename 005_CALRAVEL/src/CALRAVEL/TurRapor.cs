@@ -80,6 +80,7 @@ namespace CALRAVEL
             {
                 // An empty run, as built for a scheduled time with no readings, lists every
                 // checkpoint as missed at once.
+                Gidilmemis = Noktalar.Count;
                 TuruTamamla();
             }
         }
