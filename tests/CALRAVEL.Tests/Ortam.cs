@@ -29,6 +29,8 @@ namespace CALRAVEL.Tests
             Data.ConSTRTemelRapor = Yol(Data.ConSTRTemelRapor);
             Data.ConTempSTR = Yol(Data.ConTempSTR);
             Data.inifile = new iniFiles(Dizin + "\\V1200.ini");
+            // The test host is the entry assembly, not CALRAVEL.exe.
+            AssemblyInfo.Configure(typeof(Data).Assembly);
         }
 
         /// <summary>Empty databases and a V1200.ini with only the language and the lines given.</summary>
@@ -108,6 +110,13 @@ namespace CALRAVEL.Tests
             f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle != ComboBoxStyle.DropDownList).Text = yol;
             Dugme(f, f.Text == "Open" ? "Open" : "Save");
             return true;
+        }
+
+        /// <summary>Shows a window and waits until the window manager makes it the active one.</summary>
+        public static void Ac(Form f)
+        {
+            f.Show(); f.Activate();
+            for (int i = 0; i < 100 && Form.ActiveForm != f; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
         }
 
         public static void Tikla(Control kok, string ad) { ((Button)kok.Controls.Find(ad, true)[0]).PerformClick(); }
