@@ -14,7 +14,7 @@ namespace CALRAVEL.Tests
 {
     public class DisaAktarTests
     {
-        static frmTemelRapor TemelRapor(string ini = "")
+        internal static frmTemelRapor TemelRapor(string ini = "")
         {
             Ortam.Sifirla(ini);
             Ortam.Tanimla();
