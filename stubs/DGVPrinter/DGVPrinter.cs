@@ -81,6 +81,15 @@ namespace DGVPrinterHelper
                 onizleme.Document = belge;
                 if (PreviewDialogIcon != null) onizleme.Icon = PreviewDialogIcon;
                 onizleme.WindowState = FormWindowState.Maximized;
+                // Mono's preview leaves its print button without an action: it prints the document here.
+                foreach (ToolBar arac in onizleme.Controls.OfType<ToolBar>())
+                    arac.ButtonClick += (s, e) =>
+                    {
+                        if (arac.Buttons.IndexOf(e.Button) != 0) return;
+                        // The preview left its own controller on the document.
+                        belge.PrintController = new StandardPrintController();
+                        belge.Print();
+                    };
                 onizleme.ShowDialog();
             }
         }

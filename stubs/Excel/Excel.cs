@@ -137,7 +137,12 @@ namespace Microsoft.Office.Interop.Excel
             // A merged range shows its value in its first cell alone.
             hucre.Value = Birlesikler.Any(m => satir >= m.Satir1 && satir <= m.Satir2 && sutun >= m.Sutun1 && sutun <= m.Sutun2 && (satir != m.Satir1 || sutun != m.Sutun1)) ? null : h.Deger;
             hucre.Style.BackColor = h.Renk;
-            if (h.Kalin || h.Boyut > 0) hucre.Style.Font = new WinFont(grid.Font.FontFamily, h.Boyut > 0 ? (float)h.Boyut : grid.Font.Size, h.Kalin ? FontStyle.Bold : FontStyle.Regular);
+            if (h.Kalin || h.Boyut > 0)
+            {
+                hucre.Style.Font = new WinFont(grid.Font.FontFamily, h.Boyut > 0 ? (float)h.Boyut : grid.Font.Size, h.Kalin ? FontStyle.Bold : FontStyle.Regular);
+                // A larger font makes the row taller, so that its text shows.
+                grid.Rows[satir - 1].Height = Math.Max(grid.Rows[satir - 1].Height, hucre.Style.Font.Height + 8);
+            }
             grid.Rows[satir - 1].HeaderCell.Value = satir.ToString();
         }
     }
