@@ -19,11 +19,12 @@ namespace DGVPrinterHelper
     {
         public enum ColumnWidthSetting { Porportional, DataWidth, CellWidth }
 
-        /// <summary>One printed row: its cell texts and its colour.</summary>
+        /// <summary>One printed row: its cell texts, its colour and its height.</summary>
         internal class Satir
         {
             public string[] Metinler;
             public Color Renk;
+            public float Yukseklik;
         }
 
         readonly PrintDocument belge = new PrintDocument();
@@ -143,7 +144,7 @@ namespace DGVPrinterHelper
                     Metinler = sutunlar.Select(c => row.Cells[c.Index].FormattedValue == null ? "" : row.Cells[c.Index].FormattedValue.ToString()).ToArray(),
                     Renk = row.DefaultCellStyle.BackColor
                 };
-                float h = Yukseklik(g, satir.Metinler, font);
+                float h = satir.Yukseklik = Yukseklik(g, satir.Metinler, font);
                 if (y + h > alt && Sayfalar.Last().Count > 0)
                 {
                     Sayfalar.Add(new List<Satir>());
@@ -183,9 +184,8 @@ namespace DGVPrinterHelper
             y += h;
             foreach (Satir satir in Sayfalar[sayfa])
             {
-                h = Yukseklik(g, satir.Metinler, font);
-                Satir_(g, alan.Left, y, satir.Metinler, renkli ? satir.Renk : Color.Empty, font, StringAlignment.Near, h);
-                y += h;
+                Satir_(g, alan.Left, y, satir.Metinler, renkli ? satir.Renk : Color.Empty, font, StringAlignment.Near, satir.Yukseklik);
+                y += satir.Yukseklik;
             }
             if (PageNumbers)
             {

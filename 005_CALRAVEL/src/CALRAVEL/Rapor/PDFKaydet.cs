@@ -20,6 +20,9 @@ namespace CALRAVEL.Rapor
         /// <summary>The number that the next row written gets in the first column (#).</summary>
         public int PdfRowIndex = 1;
 
+        // Page margin, row height and the width of the # column, in points.
+        const double kenar = 30, yukseklik = 16, noGenislik = 30;
+
         PdfDocument belge;
 
         static PDFKaydet()
@@ -37,10 +40,10 @@ namespace CALRAVEL.Rapor
             if (belge == null) belge = new PdfDocument();
             var sutunlar = grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).ToList();
             XFont font = new XFont("Arial", 8), kalin = new XFont("Arial", 8, XFontStyleEx.Bold), baslikFont = new XFont("Arial", 14, XFontStyleEx.Bold);
-            const double kenar = 30, yukseklik = 16, noGenislik = 30;
             PdfPage sayfa = null;
             XGraphics g = null;
-            double y = 0, olcek = 1;
+            double y = 0;
+            double[] genislikler = null;
             var satirlar = grid.Rows.Cast<DataGridViewRow>().Where(r => r.Visible).ToList();
             for (int i = 0; i <= satirlar.Count; i++)
             {
@@ -56,15 +59,16 @@ namespace CALRAVEL.Rapor
                         g.DrawString(baslik, baslikFont, XBrushes.Black, new XRect(kenar, y, sayfa.Width.Point - 2 * kenar, 24), XStringFormats.Center);
                         y += 30;
                     }
-                    olcek = Math.Min(1, (sayfa.Width.Point - 2 * kenar - noGenislik) / Math.Max(1, sutunlar.Sum(c => c.Width)));
-                    Satir(g, y, "#", sutunlar.Select(c => c.HeaderText), sutunlar.Select(c => c.Width * olcek), XColors.LightGray, kalin);
+                    double olcek = Math.Min(1, (sayfa.Width.Point - 2 * kenar - noGenislik) / Math.Max(1, sutunlar.Sum(c => c.Width)));
+                    genislikler = sutunlar.Select(c => c.Width * olcek).ToArray();
+                    Satir(g, y, "#", sutunlar.Select(c => c.HeaderText), genislikler, XColors.LightGray, kalin);
                     y += yukseklik;
                 }
                 if (i == satirlar.Count) break;
                 DataGridViewRow satir = satirlar[i];
                 Color renk = satir.DefaultCellStyle.BackColor;
                 Satir(g, y, (PdfRowIndex++).ToString(), sutunlar.Select(c => satir.Cells[c.Index].FormattedValue == null ? "" : satir.Cells[c.Index].FormattedValue.ToString()),
-                    sutunlar.Select(c => c.Width * olcek), renk.IsEmpty ? XColor.Empty : XColor.FromArgb(renk.ToArgb()), font);
+                    genislikler, renk.IsEmpty ? XColor.Empty : XColor.FromArgb(renk.ToArgb()), font);
                 y += yukseklik;
             }
             g.Dispose();
@@ -77,13 +81,13 @@ namespace CALRAVEL.Rapor
 
         static void Satir(XGraphics g, double y, string no, System.Collections.Generic.IEnumerable<string> metinler, System.Collections.Generic.IEnumerable<double> genislikler, XColor renk, XFont font)
         {
-            double x = 30;
-            foreach (var hucre in new[] { Tuple.Create(no, 30.0) }.Concat(metinler.Zip(genislikler, Tuple.Create)))
+            double x = kenar;
+            foreach (var hucre in new[] { Tuple.Create(no, noGenislik) }.Concat(metinler.Zip(genislikler, Tuple.Create)))
             {
-                var alan = new XRect(x, y, hucre.Item2, 16);
+                var alan = new XRect(x, y, hucre.Item2, yukseklik);
                 if (!renk.IsEmpty) g.DrawRectangle(new XSolidBrush(renk), alan);
                 g.DrawRectangle(XPens.Gray, alan);
-                g.DrawString(hucre.Item1, font, XBrushes.Black, new XRect(x + 2, y, hucre.Item2 - 4, 16), XStringFormats.CenterLeft);
+                g.DrawString(hucre.Item1, font, XBrushes.Black, new XRect(x + 2, y, hucre.Item2 - 4, yukseklik), XStringFormats.CenterLeft);
                 x += hucre.Item2;
             }
         }
