@@ -45,10 +45,8 @@ namespace CALRAVEL.Tests
             // The reader is new to these databases, and the message says it was registered.
             Assert.StartsWith(Tamam + "\n777", Menu("mnuKayitIceAktar", dosya).Single());
             File.Delete(dosya);
-            using (var rapor = new frmTemelRapor())
+            using (var rapor = Ortam.TemelRapor())
             {
-                rapor.Show();
-                rapor.btnArastir_Click(null, EventArgs.Empty);
                 var satirlar = rapor.dgvTemelRapor.Rows.Cast<DataGridViewRow>().ToList();
                 // The event read a minute after Kapı shows on Kapı's row.
                 Assert.Equal(new[] { "00000000B1", "00000000A1", "00000000A2", "00000000FF" }, satirlar.Select(r => r.Cells["CardID"].Value));

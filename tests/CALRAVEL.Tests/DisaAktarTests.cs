@@ -20,10 +20,7 @@ namespace CALRAVEL.Tests
             Ortam.Tanimla();
             string mesaj = "";
             Data.KayitlariBol(Ortam.Gece(), ref mesaj);
-            var rapor = new frmTemelRapor();
-            rapor.Show();
-            rapor.btnArastir_Click(null, EventArgs.Empty);
-            return rapor;
+            return Ortam.TemelRapor();
         }
 
         /// <summary>Runs an export; returns the grid of the sheet's window and the messages shown.</summary>

@@ -66,10 +66,8 @@ namespace CALRAVEL.Tests
             Assert.Equal(5, Data.Veriler.Count);
             Assert.Equal(5, DataBase.tabloOlustur(Data.ConTempSTR, "select * from Temp where [check]=true").Rows.Count);
 
-            using (var rapor = new frmTemelRapor())
+            using (var rapor = Ortam.TemelRapor())
             {
-                rapor.Show();
-                rapor.btnArastir_Click(null, EventArgs.Empty);
                 var grid = rapor.dgvTemelRapor;
                 // The event, a minute after Kapı, is folded into Kapı's row.
                 Assert.Equal(4, grid.Rows.Count);

@@ -112,6 +112,15 @@ namespace CALRAVEL.Tests
             return true;
         }
 
+        /// <summary>The basic report, opened and searched over Data's dates.</summary>
+        public static frmTemelRapor TemelRapor()
+        {
+            var rapor = new frmTemelRapor();
+            rapor.Show();
+            rapor.btnArastir_Click(null, EventArgs.Empty);
+            return rapor;
+        }
+
         /// <summary>Shows a window and waits until the window manager makes it the active one.</summary>
         public static void Ac(Form f)
         {

@@ -19,18 +19,10 @@ namespace CALRAVEL.Tests
             DataBase.KayitlariGir(Data.ConTempSTR, Ortam.Gece());
         }
 
-        static frmTemelRapor Ara()
-        {
-            var rapor = new frmTemelRapor();
-            rapor.Show();
-            rapor.btnArastir_Click(null, EventArgs.Empty);
-            return rapor;
-        }
-
         [Fact]
         public void SuzgeclerVeSaatAraligi()
         {
-            using (var rapor = Ara())
+            using (var rapor = Ortam.TemelRapor())
             {
                 rapor.cmbReader.SelectedValue = 777;
                 ((ComboBox)rapor.Controls.Find("cmbNoktaID", true)[0]).SelectedValue = 2;
@@ -61,7 +53,7 @@ namespace CALRAVEL.Tests
         [Fact]
         public void SutunlarGizlenirGenisliklerSaklanir()
         {
-            using (var rapor = Ara())
+            using (var rapor = Ortam.TemelRapor())
             {
                 Ortam.Yanitla(() => Ortam.Tikla(rapor, "btnSutunSec"), f =>
                 {
@@ -74,7 +66,7 @@ namespace CALRAVEL.Tests
                 rapor.dgvTemelRapor.Columns["Point"].Width = 177;
                 rapor.Close();
             }
-            using (var rapor = Ara())
+            using (var rapor = Ortam.TemelRapor())
             {
                 Assert.False(rapor.dgvTemelRapor.Columns["Person"].Visible);
                 Assert.Equal(177, rapor.dgvTemelRapor.Columns["Point"].Width);
@@ -84,10 +76,10 @@ namespace CALRAVEL.Tests
         [Fact]
         public void GosterilenKayitlarSilinir()
         {
-            using (var rapor = Ara())
+            using (var rapor = Ortam.TemelRapor())
                 Assert.False(rapor.Controls.Find("btnRaporSil", true)[0].Visible);
             Data.Yetki = 2;
-            using (var rapor = Ara())
+            using (var rapor = Ortam.TemelRapor())
             {
                 Assert.True(rapor.Controls.Find("btnRaporSil", true)[0].Visible);
                 ((ComboBox)rapor.Controls.Find("cmbNoktaID", true)[0]).SelectedValue = 1;
@@ -125,7 +117,7 @@ namespace CALRAVEL.Tests
                 Assert.Equal("00000000FF", Data.KartIDNo);
                 Ortam.Yanitla(() => Ortam.Ozel<ToolStripMenuItem>(rapor, "cmsEkleNokta").PerformClick(), kaydet(isim));
             };
-            using (var rapor = Ara())
+            using (var rapor = Ortam.TemelRapor())
             {
                 sagTikla(rapor, "Kapı");
                 Assert.Equal(new[] { "Bu isim zaten kayıtlı." }, uyarilar);
@@ -133,7 +125,7 @@ namespace CALRAVEL.Tests
                 sagTikla(rapor, "Bahçe 2");
                 Assert.Equal("Bu kart zaten kayıtlı.", uyarilar.Last());
             }
-            using (var rapor = Ara())
+            using (var rapor = Ortam.TemelRapor())
             {
                 DataGridViewRow satir = rapor.dgvTemelRapor.Rows[3];
                 Assert.Equal(new object[] { "Nokta", "Bahçe" }, new[] { satir.Cells["TypeID"].Value, satir.Cells["Point"].Value });
