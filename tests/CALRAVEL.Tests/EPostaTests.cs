@@ -20,6 +20,8 @@ namespace CALRAVEL.Tests
             readonly TcpListener dinleyici = new TcpListener(IPAddress.Loopback, 0);
             public readonly List<string> Komutlar = new List<string>();
             public string Veri;
+            /// <summary>Set when the server may answer.</summary>
+            public readonly ManualResetEvent Devam = new ManualResetEvent(false);
             public int Port { get { return ((IPEndPoint)dinleyici.LocalEndpoint).Port; } }
 
             public SmtpDinleyici()
@@ -35,6 +37,7 @@ namespace CALRAVEL.Tests
                 using (var oku = new StreamReader(akis, Encoding.ASCII))
                 using (var yaz = new StreamWriter(akis, Encoding.ASCII) { AutoFlush = true, NewLine = "\r\n" })
                 {
+                    Devam.WaitOne(10000);
                     yaz.WriteLine("220 localhost");
                     string satir;
                     while ((satir = oku.ReadLine()) != null)
@@ -72,7 +75,9 @@ namespace CALRAVEL.Tests
                     for (int i = 0; i < 200 && mesajlar.Count < 2; i++) { Application.DoEvents(); Thread.Sleep(50); }
                 }, f =>
                 {
-                    if (Ortam.MesajKutusu(f)) { lock (mesajlar) mesajlar.Add(Ortam.Mesaj(f)); f.Close(); return true; }
+                    // The server answers once the address warning is closed: a message box that the
+                    // send thread makes while the window thread makes its own can hang Mono.
+                    if (Ortam.MesajKutusu(f)) { lock (mesajlar) mesajlar.Add(Ortam.Mesaj(f)); f.Close(); smtp.Devam.Set(); return true; }
                     if (f.Name != "frmEmailGonder") return false;
                     f.Controls.Find("txtKime", true)[0].Text = "mudur@ornek.com.tr; yanlis@adres";
                     f.Controls.Find("txtKonu", true)[0].Text = "Gece raporu";

@@ -74,13 +74,16 @@ namespace CALRAVEL.Tests
         /// <summary>Runs eylem; meanwhile each window that appears is handed to yanit once.</summary>
         public static void Yanitla(Action eylem, Func<Form, bool> yanit)
         {
+            var gorulen = new HashSet<Form>();
             var islenen = new HashSet<Form>();
             var timer = new Timer { Interval = 150 };
             timer.Tick += (s, e) =>
             {
-                // Answered later, so that a window it opens has a running timer too.
+                // Answered a tick after it is first seen, once its modal loop runs (Mono drops a
+                // close or a click that comes sooner), and later, so that a window it opens has a
+                // running timer too.
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                    if (f.Visible && islenen.Add(f))
+                    if (f.Visible && !gorulen.Add(f) && islenen.Add(f))
                         f.BeginInvoke((Action)(() => { if (!yanit(f)) islenen.Remove(f); }));
             };
             timer.Start();
