@@ -28,7 +28,7 @@ namespace CALRAVEL.Tests
             return mesajlar;
         }
 
-        static string Tamam { get { return Language.Metinler.Metin.Getir("txt413"); } }
+        static string Tamam { get { return Ortam.Metin("txt413"); } }
 
         [Fact]
         public void KayitlarTtdIleTasinir()

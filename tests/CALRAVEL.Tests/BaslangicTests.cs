@@ -55,7 +55,7 @@ namespace CALRAVEL.Tests
             }
             Assert.Equal(2, Data.Yetki);
             Assert.Equal(2, mesajlar.Count);
-            Assert.All(mesajlar, m => Assert.Equal(Metinler.Metin.Getir("txt402"), m));
+            Assert.All(mesajlar, m => Assert.Equal(Ortam.Metin("txt402"), m));
         }
 
         [Fact]

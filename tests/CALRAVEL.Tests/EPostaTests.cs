@@ -86,7 +86,7 @@ namespace CALRAVEL.Tests
                 });
             }
             Assert.Contains("yanlis@adres", mesajlar[0]);
-            Assert.Equal(Language.Metinler.Metin.Getir("txt75"), mesajlar[1]);
+            Assert.Equal(Ortam.Metin("txt75"), mesajlar[1]);
             Assert.Contains(smtp.Komutlar, k => k.Contains("RCPT TO:<mudur@ornek.com.tr>"));
             Assert.DoesNotContain(smtp.Komutlar, k => k.Contains("yanlis@adres"));
             Assert.Contains("Gece raporu", smtp.Veri);

@@ -91,6 +91,12 @@ namespace CALRAVEL.Tests
             finally { timer.Stop(); timer.Dispose(); }
         }
 
+        /// <summary>
+        /// A text of the language file. Mono sets Metinler up when it compiles a method that names
+        /// it, which in a test could be before Sifirla has chosen the language.
+        /// </summary>
+        public static string Metin(string anahtar) { return Language.Metinler.Metin.Getir(anahtar); }
+
         /// <summary>The text of a MessageBox, which Mono keeps in a field of its form.</summary>
         public static string Mesaj(Form f)
         {
