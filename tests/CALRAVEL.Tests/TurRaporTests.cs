@@ -37,6 +37,7 @@ namespace CALRAVEL.Tests
             {
                 DataGridView ozet = Grid(tur, "dgvOzet");
                 Assert.Equal(2, ozet.Rows.Count);
+                Assert.True(ozet.DisplayedRowCount(false) > 0);
                 Assert.Equal(new object[] { new TimeSpan(22, 0, 0), 2, 1, 1, 0, "33 dk" }, Satir(ozet, 0, "Saat", "Toplam", "Vaktinde", "Gec", "Gidilmemis", "Uzunluk"));
                 Assert.Equal(new object[] { new TimeSpan(23, 0, 0), 2, 1, 0, 1, "0 dk" }, Satir(ozet, 1, "Saat", "Toplam", "Vaktinde", "Gec", "Gidilmemis", "Uzunluk"));
                 Assert.Equal(Color.LightPink, ozet.Rows[1].DefaultCellStyle.BackColor);

@@ -70,7 +70,7 @@ namespace CALRAVEL
             cmbTur.ValueMember = "TurID";
             cmbTur.DisplayMember = "Isim";
             dgvOzet.Columns["Tour"].Width = inifile.GetirSayi("BasicReport", "Tour", 100);
-            
+            splitContainer1_SplitterMoved(splitContainer1, null);
         }
 
         /// <summary>
