@@ -16,10 +16,7 @@ namespace CALRAVEL.Tests
     {
         internal static frmTemelRapor TemelRapor(string ini = "")
         {
-            Ortam.Sifirla(ini);
-            Ortam.Tanimla();
-            string mesaj = "";
-            Data.KayitlariBol(Ortam.Gece(), ref mesaj);
+            Ortam.Hazirla(Ortam.Gece(), ini);
             return Ortam.TemelRapor();
         }
 

@@ -57,6 +57,15 @@ namespace CALRAVEL.Tests
             DataBase.kartEkle(Data.ConSTR, "Olay", "Kırık Cam", "", "00000000C1", 3, 1);
         }
 
+        /// <summary>Fresh databases with the definitions above, and kayitlar stored as the program stores a read.</summary>
+        public static void Hazirla(RecordList kayitlar, string ini = "")
+        {
+            Sifirla(ini);
+            Tanimla();
+            string mesaj = "";
+            Data.KayitlariBol(kayitlar, ref mesaj);
+        }
+
         public static Record Kayit(string kart, int saat, int dakika, int saniye = 0)
         {
             return new Record { ReaderID = 777, CardID = kart, Time = new DateTime(2026, 12, 10, saat, dakika, saniye) };

@@ -12,10 +12,7 @@ namespace CALRAVEL.Tests
     {
         public TemelRaporTests()
         {
-            Ortam.Sifirla();
-            Ortam.Tanimla();
-            string mesaj = "";
-            Data.KayitlariBol(Ortam.Gece(), ref mesaj);
+            Ortam.Hazirla(Ortam.Gece());
             DataBase.KayitlariGir(Data.ConTempSTR, Ortam.Gece());
         }
 

@@ -15,10 +15,7 @@ namespace CALRAVEL.Tests
         /// </summary>
         public static frmTurRaporu Ara(string ini = "")
         {
-            Ortam.Sifirla(ini);
-            Ortam.Tanimla();
-            string mesaj = "";
-            Data.KayitlariBol(new RecordList { Ortam.Kayit("00000000A1", 22, 0), Ortam.Kayit("00000000A2", 22, 33), Ortam.Kayit("00000000A1", 23, 0) }, ref mesaj);
+            Ortam.Hazirla(new RecordList { Ortam.Kayit("00000000A1", 22, 0), Ortam.Kayit("00000000A2", 22, 33), Ortam.Kayit("00000000A1", 23, 0) }, ini);
             Data.IlkTar = Data.SonTar = new DateTime(2026, 12, 10);
             var tur = new frmTurRaporu();
             tur.Show();
