@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Security.Cryptography;
 using System.Xml;
 using System.Linq;
+using System.Globalization;
 using Records;
 using Mesaj;
 
@@ -12,7 +13,11 @@ namespace CALRAVEL
 {
     public static class ImportExport
     {
-        private static string key = "CHANGEME";
+        // The .ttd key comes from V1200.ini's [Backup] Key (8 characters), so that each site can
+        // set its own; without it the built-in one is used.
+        private static string key { get { return Language.iniFiles.Getir("Backup", "Key", "CHANGEME"); } }
+        // Times in a .ttd file are written and read in Turkish form, whatever the machine's culture.
+        private static readonly CultureInfo kultur = CultureInfo.GetCultureInfo("tr-TR");
         /// <summary>
         /// Backup dosyasını içeri alır
         /// </summary>
@@ -31,12 +36,12 @@ namespace CALRAVEL
                 if (opf.ShowDialog() == DialogResult.OK)
                 {
                     frmIEMesaj.MesajGoster(Language.Metinler.Metin.Getir("txt310"), System.Drawing.Color.Red, false);
-                    FileStream fsOut = new FileStream(opf.FileName, System.IO.FileMode.Open, FileAccess.Read);
+                    using FileStream fsOut = new FileStream(opf.FileName, System.IO.FileMode.Open, FileAccess.Read);
                     DESCryptoServiceProvider DES = new DESCryptoServiceProvider();
                     DES.Key = System.Text.Encoding.ASCII.GetBytes(key);
                     DES.IV = System.Text.Encoding.ASCII.GetBytes(key);
                     CryptoStream cs = new CryptoStream(fsOut, DES.CreateDecryptor(), CryptoStreamMode.Read);
-                    StreamReader sr = new StreamReader(cs);
+                    using StreamReader sr = new StreamReader(cs);
                     frmIEMesaj.MesajGoster(Language.Metinler.Metin.Getir("txt117"), System.Drawing.Color.Red, false);
                     string[] Data = sr.ReadToEnd().Split('|');
                     foreach (var item in Data)
@@ -48,7 +53,7 @@ namespace CALRAVEL
                             {
                                 ReaderID = Convert.ToInt32(itemDizi[0]),
                                 CardID = itemDizi[1],
-                                Time = Convert.ToDateTime(itemDizi[2])
+                                Time = Convert.ToDateTime(itemDizi[2], kultur)
                             });
                     }
                     sr.Close();
@@ -86,7 +91,7 @@ namespace CALRAVEL
                     DES.IV = System.Text.Encoding.ASCII.GetBytes(key);
                     CryptoStream cs = new CryptoStream(fsOut, DES.CreateEncryptor(), CryptoStreamMode.Write);
 
-                    string All = string.Join("|", dt.Select(r => r.ReaderID.ToString() + "," + r.CardID + "," + r.Time.ToString()));
+                    string All = string.Join("|", dt.Select(r => r.ReaderID.ToString() + "," + r.CardID + "," + r.Time.ToString(kultur)));
 
                     byte[] bt = System.Text.Encoding.ASCII.GetBytes(All);
                     cs.Write(bt, 0, bt.Length);
@@ -149,7 +154,7 @@ namespace CALRAVEL
             if (opf.ShowDialog() == DialogResult.OK)
             {
                 frmIEMesaj.MesajGoster(Language.Metinler.Metin.Getir("txt310"), System.Drawing.Color.Red, false);
-                FileStream fsOut = new FileStream(opf.FileName, FileMode.Open);
+                FileStream fsOut = new FileStream(opf.FileName, FileMode.Open, FileAccess.Read);
                 try
                 {
                     XmlReaderSettings settings = new XmlReaderSettings();

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -35,15 +37,26 @@ namespace CALRAVEL.Tests
         {
             string dosya = Path.Combine(Path.GetTempPath(), "gece.ttd");
             File.Delete(dosya);
-            Ortam.Sifirla();
+            string anahtar = "[Backup]\nKey=GIZLI123\n";
+            Ortam.Sifirla(anahtar);
             Data.Veriler = Ortam.Gece();
-            Assert.Equal(new[] { Tamam }, Menu("mnuKayitDisaAktar", dosya));
+            // Written on an English machine, read on a Turkish one.
+            CultureInfo kultur = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+            try { Assert.Equal(new[] { Tamam }, Menu("mnuKayitDisaAktar", dosya)); }
+            finally { Thread.CurrentThread.CurrentCulture = kultur; }
             Assert.True(File.Exists(dosya));
 
+            // The file is written with the site's key, which the built-in one does not open.
             Ortam.Sifirla();
+            Assert.Equal(new[] { Ortam.Metin("txt163") }, Menu("mnuKayitIceAktar", dosya));
+
+            Ortam.Sifirla(anahtar);
             Ortam.Tanimla();
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("tr-TR");
             // The reader is new to these databases, and the message says it was registered.
-            Assert.StartsWith(Tamam + "\n777", Menu("mnuKayitIceAktar", dosya).Single());
+            try { Assert.StartsWith(Tamam + "\n777", Menu("mnuKayitIceAktar", dosya).Single()); }
+            finally { Thread.CurrentThread.CurrentCulture = kultur; }
             File.Delete(dosya);
             using (var rapor = Ortam.TemelRapor())
             {
