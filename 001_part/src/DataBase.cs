@@ -22,11 +22,14 @@ public class DataBase
         DataTable tbl = new DataTable();
         cn.ConnectionString = cnStr;
         cn.Open();
-        cm = new OleDbCommand("select " + fldNames + " from " + tblName, cn);
-        cm.CommandTimeout = 9999;
-        da = new OleDbDataAdapter(cm);
-        da.Fill(tbl);
-        cn.Close();
+        try
+        {
+            cm = new OleDbCommand("select " + fldNames + " from " + tblName, cn);
+            cm.CommandTimeout = 9999;
+            da = new OleDbDataAdapter(cm);
+            da.Fill(tbl);
+        }
+        finally { cn.Close(); }
         return tbl;
     }
     // Bu fonksiyon database üzerinde SQL sorguları yapmak için kullanılır. Açılan connection io fonksiyon tarafından kapatılır.
@@ -156,7 +159,7 @@ public class DataBase
     public static string enBuyukNo(string cnStr, int TypeID)
     {
         string enbuyuk = "0";
-        OleDbConnection cmConnection = new OleDbConnection();
+        using OleDbConnection cmConnection = new OleDbConnection();
         OleDbCommand cmCommand = new OleDbCommand();
         cmConnection.ConnectionString = cnStr;
         cmCommand.CommandText = "select MAX(MemberID) AS enBuyuk from Kart where TypeID=" + TypeID;
@@ -207,6 +210,8 @@ public class DataBase
             sql2 = "Update TemelRapor set PersonelID=0, TypeID=5 where TypeID=2 and PersonelID=" + CardID;
             sql3 = "Update TemelRapor set PersonelID=0 where PersonelID=" + CardID;
         }
+        if (TypeID == 3)
+            sql2 = "Update TemelRapor set OlayID=0, TypeID=5 where TypeID=3 and OlayID=" + CardID;
         cn.ConnectionString = cnStr;
         cn.Open();
         cn1.ConnectionString = cnStrTR;
@@ -284,8 +289,8 @@ public class DataBase
         {
             cn.ConnectionString = cnStr;
             cn.Open();
-            cm.CommandTimeout = 9999;
             cm = new OleDbCommand();
+            cm.CommandTimeout = 9999;
             cm.Connection = cn;
             return;
         }
@@ -413,11 +418,11 @@ public class DataBase
             cn.ConnectionString = cnStr;
             cn.Open();
 
-            cm.CommandTimeout = 9999;
             foreach (string nokta in NoktaID)
             {
                 string[] notAta = nokta.Split('|');
                 cm = new OleDbCommand("Update Nokta Set TurID=" + notAta[1] + " where CardID=" + notAta[0], cn);
+                cm.CommandTimeout = 9999;
                 cm.ExecuteNonQuery();
             }
         }
@@ -627,14 +632,16 @@ public class DataBase
         cm = new OleDbCommand("select * from Login where UserName=[@UserName] and " + Password, cn);
         cm.Parameters.AddWithValue("@UserName", UserName ?? "");
         cm.CommandTimeout = 9999;
-        OleDbDataReader rdr;
-        rdr = cm.ExecuteReader();
-        if (rdr.Read())
+        try
         {
-            ret = Convert.ToInt32(rdr["Yetki"]);
+            using OleDbDataReader rdr = cm.ExecuteReader();
+            if (rdr.Read())
+            {
+                ret = Convert.ToInt32(rdr["Yetki"]);
+            }
+            rdr.Close();
         }
-        rdr.Close();
-        cn.Close();
+        finally { cn.Close(); }
         return ret;
     }
     // Bu fonksiyon verilen yetkideki kullanıcının şifresini günceller, hata olursa true döner.
@@ -728,6 +735,7 @@ public class DataBase
         catch (Exception err)
         {
             ret = err.Message;
+            cnRecord.Close();
         }
         return ret;
     } 
@@ -761,7 +769,8 @@ public class DataBase
                 }
             }
         }
-        catch { }
+        // A backup that misses a table is no backup.
+        catch { ret = null; }
         cn.Close();
         return ret;
     } 
@@ -769,12 +778,16 @@ public class DataBase
     public static bool TabloyuDegistir(string cnStr, DataSet ds)
     {
         bool ret = false;
+        OleDbTransaction tr = null;
         try
         {
             cn.ConnectionString = cnStr;
             cn.Open();
+            // The tables are emptied and written again as one: an error puts them all back.
+            tr = cn.BeginTransaction();
             OleDbCommand cmd = new OleDbCommand();
             cmd.Connection = cn;
+            cmd.Transaction = tr;
             foreach (DataTable dt in ds.Tables)
             {
                 string SQLString = "Delete from " + dt.TableName;
@@ -806,9 +819,11 @@ public class DataBase
                 }
                 ret = true;
             }
+            tr.Commit();
         }
         catch (Exception)
         {
+            if (tr != null) tr.Rollback();
             ret = false;
         }
         cn.Close();

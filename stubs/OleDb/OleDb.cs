@@ -100,6 +100,8 @@ namespace System.Data.OleDb
 
         public void Dispose() { Close(); }
 
+        public OleDbTransaction BeginTransaction() { return new OleDbTransaction(Sqlite.BeginTransaction()); }
+
         /// <summary>"Tables" gives the user tables in TABLE_NAME.</summary>
         public DataTable GetSchema(string collectionName)
         {
@@ -108,6 +110,14 @@ namespace System.Data.OleDb
             new OleDbDataAdapter(cmd).Fill(tablo);
             return tablo;
         }
+    }
+
+    public sealed class OleDbTransaction
+    {
+        internal readonly SqliteTransaction Sqlite;
+        internal OleDbTransaction(SqliteTransaction transaction) { Sqlite = transaction; }
+        public void Commit() { Sqlite.Commit(); }
+        public void Rollback() { Sqlite.Rollback(); }
     }
 
     public sealed class OleDbCommand : IDisposable
@@ -119,6 +129,7 @@ namespace System.Data.OleDb
 
         public string CommandText { get; set; }
         public OleDbConnection Connection { get; set; }
+        public OleDbTransaction Transaction { get; set; }
         public int CommandTimeout { get; set; }
         public CommandType CommandType { get; set; }
         public OleDbParameterCollection Parameters { get; private set; }
@@ -132,6 +143,7 @@ namespace System.Data.OleDb
         {
             if (Connection == null || Connection.Sqlite == null) throw new InvalidOperationException("The connection is not open.");
             var cmd = new SqliteCommand(Connection.Sqlite);
+            if (Transaction != null) cmd.Transaction = Transaction.Sqlite;
             var adlar = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             int sira = 0;
             cmd.CommandText = Parca.Replace(CommandText ?? "", m =>

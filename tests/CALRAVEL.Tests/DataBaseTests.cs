@@ -21,6 +21,8 @@ namespace CALRAVEL.Tests
             Assert.Equal("1", DataBase.enBuyukNo(Data.ConSTR, 3));
             Assert.Equal("", DataBase.kartGuncelle(Data.ConSTR, "Nokta", 2, "Ambar", "O'nun"));
             Assert.Equal("O'nun", DataBase.tabloOlustur(Data.ConSTR, "Nokta", "Aciklama, Isim").Select("Isim='Ambar'")[0]["Aciklama"]);
+            // A bad field name throws, and leaves the shared connection closed for the next call.
+            Assert.ThrowsAny<Exception>(() => DataBase.tabloOlustur(Data.ConSTR, "Nokta", "Yok"));
             Assert.Equal("00000000C1,", DataBase.OlayaAitKartlar(Data.ConSTR, 1));
             DataBase.Bol(Data.ConSTRTemelRapor, Satirlar(new object[] { 5, new DateTime(2026, 12, 10), new DateTime(1, 1, 1, 22, 0, 0), "00000000B1", 0, 0, 1, 0, 2 }), ref hata);
             Assert.Equal("", DataBase.kartSil(Data.ConSTR, Data.ConSTRTemelRapor, "Personel", 1, 2));
@@ -29,6 +31,12 @@ namespace CALRAVEL.Tests
             Assert.Equal(new object[] { 5, 0 }, new[] { r["TypeID"], r["PersonelID"] });
             // A bad SQL text comes back as the error, not as an exception.
             Assert.NotEqual("", DataBase.kartSil(Data.ConSTR, "Yok", 1));
+            // An event's rows become unknown cards; point 1's row stays a point.
+            DataBase.Bol(Data.ConSTRTemelRapor, Satirlar(new object[] { 5, new DateTime(2026, 12, 10), new DateTime(1, 1, 1, 22, 1, 0), "00000000A1", 1, 1, 0, 0, 1 },
+                new object[] { 5, new DateTime(2026, 12, 10), new DateTime(1, 1, 1, 22, 2, 0), "00000000C1", 0, 0, 0, 1, 3 }), ref hata);
+            Assert.Equal("", DataBase.kartSil(Data.ConSTR, Data.ConSTRTemelRapor, "Olay", 1, 3));
+            Assert.Equal(new object[] { 1, 1, 0, 5, 0, 0 }, DataBase.tabloOlustur(Data.ConSTRTemelRapor, "select TypeID, NoktaID, OlayID from TemelRapor where CardID<>'00000000B1' order by Saat")
+                .AsEnumerable().SelectMany(x => x.ItemArray));
         }
 
         string hata = "";
@@ -65,6 +73,10 @@ namespace CALRAVEL.Tests
             Assert.Equal(2, DataBase.Login(Data.ConSTR, "admin", "Pass='gizli'"));
             // "Pass=''" (7 characters) clears the password back to null.
             Assert.False(DataBase.Sifre(Data.ConSTR, 2, "Pass=''"));
+            Assert.Equal(2, DataBase.Login(Data.ConSTR, "admin", "Pass is null"));
+            // A user with no Yetki throws, and the next login still reaches the database.
+            DataBase.NonQuerySqliYaz(Data.ConSTR, "insert into Login (UserName) values ('bos')");
+            Assert.ThrowsAny<Exception>(() => DataBase.Login(Data.ConSTR, "bos", "Pass is null"));
             Assert.Equal(2, DataBase.Login(Data.ConSTR, "admin", "Pass is null"));
         }
 
@@ -107,6 +119,9 @@ namespace CALRAVEL.Tests
             Assert.Equal(2, DataBase.tabloOlustur(Data.ConSTR, "select * from Nokta where TurID=1").Rows.Count);
             Assert.Equal(6, DataBase.tabloOlustur(Data.ConSTR, "select * from Cesit").Rows.Count);
             Assert.False(DataBase.TabloyuDegistir(Data.ConSTR, new DataSet { Tables = { new DataTable("Yok") { Columns = { "A" }, Rows = { { "1" } } } } }));
+            // A row that can't be written puts the emptied table back.
+            Assert.False(DataBase.TabloyuDegistir(Data.ConSTR, new DataSet { Tables = { new DataTable("Nokta") { Columns = { "Yok" }, Rows = { { "1" } } } } }));
+            Assert.Equal(2, DataBase.tabloOlustur(Data.ConSTR, "select * from Nokta").Rows.Count);
         }
 
         [Fact]
