@@ -194,6 +194,14 @@ namespace V1000DLL
                         // Requests up to 30 records starting at retrieveNum. Act is the number
                         // actually returned and is what advances the offset.
                         CNoDriverStick.StickRecord[] records = mDevice.GetStickRecord(DeviceList[SeriN], (UInt32)retrieveNum, 30, out Act);
+                        // A read that brings nothing would never reach the count: it ends as an
+                        // error, and the reader is neither set nor cleared.
+                        if (records == null || Act == 0)
+                        {
+                            hata = 98;
+                            DataBase.kayitlariEkle(ConTempSTR, "Temp", "", "", DateTime.Now, 3);
+                            return dtRecords;
+                        }
                         if (records != null)
                         {
                             foreach (CNoDriverStick.StickRecord r in records)
@@ -228,8 +236,8 @@ namespace V1000DLL
                     if (KayitlariAlFormGeldimi) { DataBase.kayitlariEkle(ConTempSTR, "Temp", "", "", DateTime.Now, 3); }
                     // Clearing runs only after the whole read loop. A cancel or an exception
                     // leaves the records on the device.
-                    if (isSettime) mDevice.SetDeviceTime(DeviceList[SeriN]);
-                    if (isdelete) mDevice.ClearRecord(DeviceList[SeriN]);
+                    if (isSettime && !mDevice.SetDeviceTime(DeviceList[SeriN])) hata = 5;
+                    if (isdelete && !mDevice.ClearRecord(DeviceList[SeriN])) hata = 6;
                 }
                 catch { hata = 98; }
             }
@@ -258,13 +266,18 @@ namespace V1000DLL
                 }
                 uint Act = 0;
                 // Reads only the last adet impact records. For example, with 100 stored and adet
-                // 20, reading starts at offset 80. If adet is at least the count, reading starts
-                // at 0.
-                int retrieveNum = DarbeKayitSayisi > adet ? DarbeKayitSayisi - adet : 0;
+                // 20, reading starts at offset 80. If adet is 0 or at least the count, reading
+                // starts at 0.
+                int retrieveNum = adet > 0 && DarbeKayitSayisi > adet ? DarbeKayitSayisi - adet : 0;
 
                 do
                 {
                     DateTime[] records = mDevice.GetCrashRecord(DeviceList[SeriN], (UInt32)retrieveNum, 30, out Act);
+                    if (records == null || Act == 0)
+                    {
+                        hata = 98;
+                        return darbeler;
+                    }
 
                     if (records != null)
                     {
@@ -282,8 +295,8 @@ namespace V1000DLL
             return darbeler;
         }
         /// <summary>
-        /// Codes are tested in this order, and the argument and the field count equally. 7 and 8
-        /// match only the field. Any other code yields an empty string.
+        /// Codes are tested in this order, and the argument and the field count equally. 7 matches
+        /// only the field. Any other code yields an empty string.
         /// </summary>
         public string DonusMesaj(int mesaj = 0)
         {
@@ -302,7 +315,7 @@ namespace V1000DLL
                 donusMesaj = Metin.Getir("txt170");//;//"Kayıt silmede hata oluştu."
             else if (hata == 7)
                 donusMesaj = Metin.Getir("txt101");//;//"İşlem iptal edildi."
-            else if (hata == 8)
+            else if (mesaj == 8 || hata == 8)
                 donusMesaj = Metin.Getir("txt174");//;//"Okuyucu zamanı alınamadı". 
             return donusMesaj;
         }

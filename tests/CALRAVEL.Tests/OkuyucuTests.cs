@@ -144,6 +144,8 @@ namespace CALRAVEL.Tests
             int hata = -1;
             Assert.Equal(new[] { new DateTime(2026, 12, 10, 22, 30, 0) }, v.DarbeleriGetir(ref hata, 5));
             Assert.Equal(0, hata);
+            // With no count given, every impact is read.
+            Assert.Equal(new[] { new DateTime(2026, 12, 10, 22, 30, 0) }, v.DarbeleriGetir(ref hata));
             Assert.Equal(5, v.KayitlariGetir(false, false).Count);
             Assert.Equal(0, v.KomutGonder(5, true, true));
             Assert.Equal(0, v.ParametreGetir(5, false, false));
