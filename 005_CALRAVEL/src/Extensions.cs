@@ -145,10 +145,13 @@ public static class Extensions
             true, true, typeof(System.Security.Principal.SecurityIdentifier));
         if (arc == null) return false;
         
+        System.Security.Principal.WindowsIdentity identity = System.Security.Principal.WindowsIdentity.GetCurrent();
         foreach (FileSystemAccessRule rule in arc)
         {
             // Only rules that grant or deny the full Write right are considered.
             if ((FileSystemRights.Write & rule.FileSystemRights) != FileSystemRights.Write) continue; 
+            // Only rules for the current user or one of its groups apply to it.
+            if (!identity.User.Equals(rule.IdentityReference) && !identity.Groups.Contains(rule.IdentityReference)) continue;
             if (rule.AccessControlType == AccessControlType.Allow) allow = true;
             else if (rule.AccessControlType == AccessControlType.Deny) allowEveryone = true;
         }

@@ -160,10 +160,10 @@ namespace Microsoft.Office.Interop.Excel
         readonly Range aralik;
         internal Interior(Range range) { aralik = range; }
 
-        /// <summary>A Color, or an OLE colour number as ColorTranslator.ToOle gives it.</summary>
+        /// <summary>An OLE colour number, as ColorTranslator.ToOle gives it; Excel takes no Color.</summary>
         public object Color
         {
-            set { aralik.Her(h => h.Renk = value is Color ? (Color)value : ColorTranslator.FromOle(Convert.ToInt32(value))); }
+            set { aralik.Her(h => h.Renk = ColorTranslator.FromOle(Convert.ToInt32(value))); }
             get { return aralik.Ilk.Renk; }
         }
     }

@@ -75,7 +75,11 @@ namespace CALRAVEL.Tests
             using (var tur = TurRaporTests.Ara("[TourReport]\nSendAllExcel=True\n"))
             {
                 Assert.True(tur.Controls.Find("btnExcelTumu", true)[0].Visible);
+                var ozet = (DataGridView)tur.Controls.Find("dgvOzet", true)[0];
+                ozet.CurrentCell = ozet.Rows[0].Cells[1];
                 DataGridView sayfa = Excel(() => Ortam.Tikla(tur, "btnExcelTumu"), new List<string>());
+                // The details shown afterwards are the selected first run's, with Depo late.
+                Assert.Equal("Geç", ((DataGridView)tur.Controls.Find("dgvAyrinti", true)[0]).Rows[1].Cells["Sonuc"].Value);
                 var metin = Enumerable.Range(0, sayfa.Rows.Count).Select(i => string.Join("|", Satir(sayfa, i))).ToList();
                 Assert.Equal("Tur Raporu", sayfa.Rows[0].Cells[0].Value);
                 Assert.StartsWith("Gece Turu|10.12.2026|22:00:00|2|1|1|0|33 dk", metin[2]);

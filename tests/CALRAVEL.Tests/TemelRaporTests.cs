@@ -48,6 +48,21 @@ namespace CALRAVEL.Tests
         }
 
         [Fact]
+        public void IkinciOlayKendiSatirindaGorunur()
+        {
+            // Kapı 22:01, Kırık Cam 22:02 and Açık Kapı 22:02:30: only the first event folds into Kapı's row.
+            DataBase.kartEkle(Data.ConSTR, "Olay", "Açık Kapı", "", "00000000C2", 3, 2);
+            string mesaj = "";
+            Data.KayitlariBol(new Records.RecordList { Ortam.Kayit("00000000C2", 22, 2, 30) }, ref mesaj);
+            using (var rapor = Ortam.TemelRapor())
+            {
+                var satirlar = rapor.dgvTemelRapor.Rows.Cast<DataGridViewRow>().ToList();
+                Assert.Equal(new object[] { "Kapı", "Kırık Cam" }, new[] { satirlar[1].Cells["Point"].Value, satirlar[1].Cells["Event"].Value });
+                Assert.Equal(new object[] { "Olay", "Açık Kapı" }, new[] { satirlar[2].Cells["TypeID"].Value, satirlar[2].Cells["Event"].Value });
+            }
+        }
+
+        [Fact]
         public void SutunlarGizlenirGenisliklerSaklanir()
         {
             using (var rapor = Ortam.TemelRapor())

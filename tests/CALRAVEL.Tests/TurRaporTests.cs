@@ -52,11 +52,15 @@ namespace CALRAVEL.Tests
         {
             using (var tur = Ara("[Hid]\nPlan=True\n"))
             {
-                Assert.Equal("", DataBase.NonQuerySqliYaz(Data.ConSTR, "insert into Program (TurID, Baslangic, Gun0, Gun1, Gun2, Gun3, Gun4, Gun5, Gun6) values (1, #22:03:00#, true, true, true, true, true, true, true), (1, #23:30:00#, true, true, true, true, true, true, true)"));
+                // Tour 2 is planned at 22:00, when tour 1 ran, and did not run.
+                DataBase.TurEkle(Data.ConSTR, "2", "Sabah Turu", "30", "5");
+                Data.TurDoldur();
+                Assert.Equal("", DataBase.NonQuerySqliYaz(Data.ConSTR, "insert into Program (TurID, Baslangic, Gun0, Gun1, Gun2, Gun3, Gun4, Gun5, Gun6) values (1, #22:03:00#, true, true, true, true, true, true, true), (1, #23:30:00#, true, true, true, true, true, true, true), (2, #22:00:00#, true, true, true, true, true, true, true)"));
                 Ortam.Cagir(tur, "btnArastir_Click");
                 DataGridView ozet = Grid(tur, "dgvOzet");
                 Assert.True(ozet.Columns["Plan"].Visible);
-                Assert.Equal(3, ozet.Rows.Count);
+                Assert.Equal(4, ozet.Rows.Count);
+                Assert.Equal(new object[] { "Sabah Turu", new TimeSpan(22, 0, 0), "Planlı" }, Satir(ozet, 3, "Tour", "Saat", "Plan"));
                 Assert.Equal(new object[] { "Planlı", new TimeSpan(22, 3, 0) }, Satir(ozet, 0, "Plan", "PlanZaman"));
                 Assert.Equal(new object[] { "Plansız", null }, Satir(ozet, 1, "Plan", "PlanZaman"));
                 // The 23:30 plan had no run: every point missed.

@@ -367,10 +367,10 @@ namespace CALRAVEL
             #region Planla eşleşen turları göstermek için
             foreach (var item in tmpTurlarFiltered)
             {
-                // A run matches a schedule when it starts within ±tolerance minutes, e.g.
-                // tolerance 5 accepts starts from 09:55 to 10:05 for a 10:00 plan; the minute
-                // difference is truncated.
-                var turTemp = this.AsEnumerable().Where(tr => Enumerable.Range(-tr.Tolerans, tr.Tolerans * 2 + 1).Contains((int)(tr.BaslamaZamani - (item.Tarih + item.Saat.TimeOfDay)).TotalMinutes)).FirstOrDefault();
+                // A run of the same patrol matches a schedule when it starts within ±tolerance
+                // minutes, e.g. tolerance 5 accepts starts from 09:55 to 10:05 for a 10:00 plan;
+                // the minute difference is truncated.
+                var turTemp = this.AsEnumerable().Where(tr => tr.TurID == item.TurID && Enumerable.Range(-tr.Tolerans, tr.Tolerans * 2 + 1).Contains((int)(tr.BaslamaZamani - (item.Tarih + item.Saat.TimeOfDay)).TotalMinutes)).FirstOrDefault();
                 if (turTemp == null)
                 {
                     // A scheduled time with no matching run is shown as a fully missed planned

@@ -258,12 +258,12 @@ namespace CALRAVEL
                         }
                     }
 
-                    ExcelWorkSheet.get_Range("A2", "J2").Font.Bold = true;
-                    ExcelWorkSheet.get_Range("A2", "J2").RowHeight = 16;
-                    ExcelWorkSheet.get_Range("A2", "J2").Rows.HorizontalAlignment = Excel.XlHAlign.xlHAlignCenter;
-                    ExcelWorkSheet.get_Range("A2", "J2").Rows.VerticalAlignment = 2;
+                    ExcelWorkSheet.get_Range(ExcelWorkSheet.Cells[2, 1], ExcelWorkSheet.Cells[2, mrg]).Font.Bold = true;
+                    ExcelWorkSheet.get_Range(ExcelWorkSheet.Cells[2, 1], ExcelWorkSheet.Cells[2, mrg]).RowHeight = 16;
+                    ExcelWorkSheet.get_Range(ExcelWorkSheet.Cells[2, 1], ExcelWorkSheet.Cells[2, mrg]).Rows.HorizontalAlignment = Excel.XlHAlign.xlHAlignCenter;
+                    ExcelWorkSheet.get_Range(ExcelWorkSheet.Cells[2, 1], ExcelWorkSheet.Cells[2, mrg]).Rows.VerticalAlignment = 2;
                 }
-                catch { }
+                catch { throw; }
                 finally { System.Runtime.InteropServices.Marshal.ReleaseComObject(ExcelWorkBook); }
             }
             catch { MessageBox.Show(Metinler.Metin.Getir("txt37"), "", MessageBoxButtons.OK, MessageBoxIcon.Information); }
@@ -330,7 +330,8 @@ namespace CALRAVEL
                             // after the checkpoint time. For example, a checkpoint at 10:00:00 and
                             // an event at 10:01:30 are 1.5 minutes apart, so with the default of 2
                             // they merge. continue skips both the Add and NewIndexB++, so no row
-                            // of its own is produced.
+                            // of its own is produced, and noktazaman is reset so that a second
+                            // event after the same checkpoint gets a row of its own.
                             TimeSpan zamanAralik = Convert.ToDateTime(rprdr["Tarih"]).Date + Convert.ToDateTime(rprdr["Saat"]).TimeOfDay - noktazaman;
                             // NewIndexA holds the index of the last type 1 row and NewIndexB the
                             // index of the next row to be added. A difference of 1 therefore means
@@ -339,6 +340,7 @@ namespace CALRAVEL
                             if (NewIndexB - NewIndexA == 1 && zamanAralik.TotalMinutes >= 0 && zamanAralik.TotalMinutes <= EventInterval)
                             {
                                 RaporDetay.Rows[RaporDetay.Rows.Count - 1]["Event"] = (Olay.Select("CardID=" + rprdr["OlayID"].ToString()).Length != 0) ? Olay.Select("CardID=" + rprdr["OlayID"].ToString())[0]["Isim"].ToString() : "";
+                                noktazaman = System.DateTime.Now;
                                 continue;
                             }
                             else
@@ -440,7 +442,8 @@ namespace CALRAVEL
                 OleDbParameter IlkTarih = new OleDbParameter("@IlkTarih", OleDbType.Date);
                 IlkTarih.Value = dtpIlkTarih.Value.Date.Add(dtpIlkZaman.Value.TimeOfDay);
                 OleDbParameter SonTarih = new OleDbParameter("@SonTarih", OleDbType.Date);
-                SonTarih.Value = dtpSonTarih.Value.Date.Add(dtpSonZaman.Value.TimeOfDay);
+                // The end runs to second 59 of its minute, as the daily window does.
+                SonTarih.Value = dtpSonTarih.Value.Date.Add(new TimeSpan(dtpSonZaman.Value.Hour, dtpSonZaman.Value.Minute, 59));
                 // The merge in RaporGoster relies on this ordering by date and time, because an
                 // event must arrive right after its checkpoint. Only the two dates are passed as
                 // parameters; the filters are joined into the text.
@@ -618,7 +621,7 @@ namespace CALRAVEL
                 FolderBrowserDialog fbdGir = new FolderBrowserDialog();
                 fbdGir.Description = Metinler.Metin.Getir("txt347");
                 fbdGir.RootFolder = Environment.SpecialFolder.Desktop;
-                fbdGir.SelectedPath = Environment.SpecialFolder.Desktop.ToString();
+                fbdGir.SelectedPath = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
                 if (fbdGir.ShowDialog() == DialogResult.OK)
                 {
                     pdfkaydet.Path = fbdGir.SelectedPath.ToString();

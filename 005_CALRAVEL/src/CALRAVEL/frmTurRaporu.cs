@@ -124,9 +124,8 @@ namespace CALRAVEL
                 xlWB = xlex.Workbooks.Add(missing);
                 try
                 {
-                    // Failures while filling the sheet stop here silently and leave the partial
-                    // sheet open. The outer message shows only when Excel cannot be started or the
-                    // workbook cannot be added.
+                    // A failure while filling the sheet leaves the partial sheet open and is
+                    // passed on to the outer message.
                     try
                     {
                         xlWs = (Excel.Worksheet)xlWB.ActiveSheet;
@@ -224,7 +223,7 @@ namespace CALRAVEL
                                 // they get no fill.
                                 if (dataGridViewRow.DefaultCellStyle.BackColor.ToArgb() != 0)
                                 {
-                                    xlWs.get_Range(xlWs.Cells[Satir_Dizini, 1], xlWs.Cells[Satir_Dizini, dgvCol]).Interior.Color = dataGridViewRow.DefaultCellStyle.BackColor;
+                                    xlWs.get_Range(xlWs.Cells[Satir_Dizini, 1], xlWs.Cells[Satir_Dizini, dgvCol]).Interior.Color = ColorTranslator.ToOle(dataGridViewRow.DefaultCellStyle.BackColor);
                                 }
 
                                 Satir_Dizini++;
@@ -238,7 +237,7 @@ namespace CALRAVEL
                     }
                     catch
                     {
-
+                        throw;
                     }
                 }
                 finally
@@ -382,15 +381,15 @@ namespace CALRAVEL
                                 }
                                 if (dataGridViewRow.DefaultCellStyle.BackColor.ToArgb() != 0)
                                 {
-                                    xlWs.get_Range(xlWs.Cells[Satir_Dizini, 1], xlWs.Cells[Satir_Dizini, dgvCol]).Interior.Color = dataGridViewRow.DefaultCellStyle.BackColor;
+                                    xlWs.get_Range(xlWs.Cells[Satir_Dizini, 1], xlWs.Cells[Satir_Dizini, dgvCol]).Interior.Color = ColorTranslator.ToOle(dataGridViewRow.DefaultCellStyle.BackColor);
                                 }
                                 // turlar is set whenever dgvOzet has rows, which the caller
                                 // checks; an empty array skips the detail block.
                                 if (turlar.Count() != 0)
                                 {
                                     Satir_Dizini++;
-                                    // Rebinds dgvAyrinti for each exported tour, so afterwards the
-                                    // detail grid holds the last exported tour.
+                                    // Rebinds dgvAyrinti for each exported tour; the finally below
+                                    // gives it back the selected tour's details.
                                     Tur tur = turlar[dataGridViewRow.Index];
                                     dgvAyrinti.DataSource = tur.Ayrinti;
 
@@ -450,11 +449,13 @@ namespace CALRAVEL
                     }
                     catch
                     {
-
+                        throw;
                     }
                 }
                 finally
                 {
+                    dgvAyrinti.DataSource = null;
+                    if (dgvOzet.SelectedRows.Count > 0) dgvOzet_KeyDown(dgvOzet, new KeyEventArgs(Keys.Return));
                     Marshal.ReleaseComObject(xlWB);
                 }
             }
@@ -501,7 +502,7 @@ namespace CALRAVEL
                 // The query compares the result against DateValue(Tarih)+TimeValue(Saat).
                 IlkTarih.Value = dtpIlkTarih.Value.Date.Add(dtpIlkZaman.Value.TimeOfDay);
                 OleDbParameter SonTarih = new OleDbParameter("@SonTarih", OleDbType.Date);
-                SonTarih.Value = dtpSonTarih.Value.Date.Add(dtpSonZaman.Value.TimeOfDay);
+                SonTarih.Value = dtpSonTarih.Value.Date.Add(new TimeSpan(dtpSonZaman.Value.Hour, dtpSonZaman.Value.Minute, 59));
                 // OLE DB binds parameters by position, so IlkTarih must come before SonTarih in
                 // the array, as they appear in the query text. Rows come back ordered by TurID,
                 // Tarih, Saat.
@@ -649,7 +650,7 @@ namespace CALRAVEL
                 FolderBrowserDialog kaydet = new FolderBrowserDialog();
                 kaydet.Description = Metin.Getir("txt347");
                 kaydet.RootFolder = Environment.SpecialFolder.Desktop;
-                kaydet.SelectedPath = Environment.SpecialFolder.Desktop.ToString();
+                kaydet.SelectedPath = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
                 if (kaydet.ShowDialog() == DialogResult.OK)
                 {
 
