@@ -122,7 +122,10 @@ namespace EMail
 
                 // When no address is accepted, nothing is sent and the rejection text is returned.
                 if (maill.To.Count == 0)
+                {
+                    maill.Dispose();
                     return hata;
+                }
 
                 maill.Subject = konu;
                 maill.BodyEncoding = Encoding.UTF8;
@@ -143,6 +146,7 @@ namespace EMail
             }
             catch (Exception myex)
             {
+                maill.Dispose();
                 return myex.Message;
             }
         }

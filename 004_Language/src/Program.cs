@@ -74,7 +74,7 @@ namespace Language
         doc.XmlResolver = null;
         try
         {
-          doc.Load(new StreamReader(fn, Encoding.UTF8));
+          using (var sr = new StreamReader(fn, Encoding.UTF8)) doc.Load(sr);
           // Only a root element named Texts is read; each child element becomes one entry, keyed
           // by element name.
           var xnList = doc.SelectNodes("Texts");
@@ -84,6 +84,8 @@ namespace Language
             var cnList = elm.ChildNodes;
             foreach (XmlNode cn in cnList)
             {
+              // Comments and other nodes between the texts are passed over.
+              if (cn.NodeType != XmlNodeType.Element) continue;
               var s = (XmlElement)cn;
               // Add throws on a repeated element name, which lands in the catch below and leaves
               // the entries loaded so far in place.
@@ -296,6 +298,7 @@ namespace Language
       // Read even on Cancel, so the caller gets a value either way and decides by the dialog
       // result.
       value = cbDil.SelectedValue.ToString();
+      form.Dispose();
 
       return dialogResult;
     }
