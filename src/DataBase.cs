@@ -420,8 +420,8 @@ public class DataBase
 
             foreach (string nokta in NoktaID)
             {
-                string[] notAta = nokta.Split('|');
-                cm = new OleDbCommand("Update Nokta Set TurID=" + notAta[1] + " where CardID=" + notAta[0], cn);
+                string[] noktaTur = nokta.Split('|');
+                cm = new OleDbCommand("Update Nokta Set TurID=" + noktaTur[1] + " where CardID=" + noktaTur[0], cn);
                 cm.CommandTimeout = 9999;
                 cm.ExecuteNonQuery();
             }

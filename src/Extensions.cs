@@ -133,7 +133,7 @@ public static class Extensions
     public static bool YazimYetkisi(string path)
     {
         bool allow = false;
-        bool allowEveryone = false;
+        bool deny = false;
 
         //  Get the collection of authorization rules that apply to  
         //        the directory.	
@@ -153,11 +153,11 @@ public static class Extensions
             // Only rules for the current user or one of its groups apply to it.
             if (!identity.User.Equals(rule.IdentityReference) && !identity.Groups.Contains(rule.IdentityReference)) continue;
             if (rule.AccessControlType == AccessControlType.Allow) allow = true;
-            else if (rule.AccessControlType == AccessControlType.Deny) allowEveryone = true;
+            else if (rule.AccessControlType == AccessControlType.Deny) deny = true;
         }
 
         // A single Deny rule for Write overrides any number of Allow rules.
-        return allow && !allowEveryone;
+        return allow && !deny;
     }
 
     public static void Ekle(this DataTable tablo, Record rec)

@@ -66,7 +66,7 @@ namespace CALRAVEL
 
         public static string VeriTabaniSec(string dosyaadi)
         {
-            string gonderilecekler = "";
+            string hata = "";
             try
             {
                 // Points the base-report connection at a file inside the archive folder; an empty
@@ -76,9 +76,9 @@ namespace CALRAVEL
             }
             catch (Exception ex)
             {
-                gonderilecekler = ex.Message;
+                hata = ex.Message;
             }
-            return gonderilecekler;
+            return hata;
         }   
 
 
@@ -159,15 +159,15 @@ namespace CALRAVEL
         public static bool DosyaKontrol(string[] filenames)
         {
             // The result is true when at least one of the files is missing.
-            bool dosyavarmi = false;
+            bool eksikvarmi = false;
 
             foreach (string dosyaadi in filenames)
             {
                 if (!System.IO.File.Exists(Application.StartupPath + "\\" + dosyaadi))
-                    dosyavarmi = true;
+                    eksikvarmi = true;
             }
 
-            return dosyavarmi;
+            return eksikvarmi;
         }
 
         public static void PenceleriKapat()

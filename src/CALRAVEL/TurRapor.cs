@@ -181,13 +181,13 @@ namespace CALRAVEL
             Tur t = new Tur();
             t.TurID = 0;
             var persDict = DataBase.tabloOlustur(Data.ConSTR, "select CardID, Isim from Personel order by Isim").AsEnumerable().ToDictionary(row => row.Field<int>("CardID"), row => row.Field<string>("Isim"));
-            string EnSon = "", nfc = "";
+            string EnSon = "", personelAdi = "";
             bool EkleYeni = false;
             bool Eklenecek;
 
             DateTime TarihBolum, SaatBolum, TarihSaat;
             int NoktaID;
-            var tmpTurlarFiltered = new List<Tur>();
+            var planliTurlar = new List<Tur>();
             DataRow[] turDt = turID == 0 ? Data.Turlar.Select() : Data.Turlar.AsEnumerable().Where(r => r.Field<int>("TurID") == turID).ToArray();
             foreach (DataRow row2 in turDt)
             {
@@ -237,13 +237,13 @@ namespace CALRAVEL
                                     PlanZaman = IlkTarih.Date + Convert.ToDateTime(dr["Baslangic"]).TimeOfDay
                                 };
                                 x.TuruBaslat(0, "", true);
-                                tmpTurlarFiltered.Add(x);
+                                planliTurlar.Add(x);
                             }
                         }
                     }
                     // Drops planned runs outside the exact period, e.g. a 23:30 start on the last
                     // day when the period ends at 22:00.
-                    tmpTurlarFiltered.RemoveAll(r => r.PlanZaman > SonTarih.Date + SonZaman.TimeOfDay || r.PlanZaman < ((secilenIlkTarih + IlkZaman.TimeOfDay).AddSeconds(-1)));
+                    planliTurlar.RemoveAll(r => r.PlanZaman > SonTarih.Date + SonZaman.TimeOfDay || r.PlanZaman < ((secilenIlkTarih + IlkZaman.TimeOfDay).AddSeconds(-1)));
                 }
 
                 #endregion
@@ -257,7 +257,7 @@ namespace CALRAVEL
                     TarihSaat = TarihBolum.Date + SaatBolum.TimeOfDay;
                     NoktaID = row["NoktaID"].ToString().ToInt32();
                     // An unknown staff card takes the name held in EnSon.
-                    nfc = ((persDict.TryGetValue(row["PersonelID"].ToString().ToInt32(), out nfc)) ? nfc : EnSon);
+                    personelAdi = ((persDict.TryGetValue(row["PersonelID"].ToString().ToInt32(), out personelAdi)) ? personelAdi : EnSon);
 
                     if (traktifmi)
                     {
@@ -302,7 +302,7 @@ namespace CALRAVEL
                         // and a read after 10:35 starts a new run.
                         t.TurKapanisZamani = TarihSaat.AddMinutes(t.Uzunluk);
                         t.TurTamKapanis = t.TurKapanisZamani.AddMinutes(t.Tolerans);
-                        t.TuruBaslat(NoktaID, nfc, false);
+                        t.TuruBaslat(NoktaID, personelAdi, false);
                         Eklenecek = true;
                         EkleYeni = false;
                         continue;
@@ -330,7 +330,7 @@ namespace CALRAVEL
                         t.Tolerans = tolerans;
                         t.TurKapanisZamani = TarihSaat.AddMinutes(t.Uzunluk);
                         t.TurTamKapanis = t.TurKapanisZamani.AddMinutes(t.Tolerans);
-                        t.TuruBaslat(NoktaID, nfc, false);
+                        t.TuruBaslat(NoktaID, personelAdi, false);
                         Eklenecek = true;
                         continue;
 
@@ -340,13 +340,13 @@ namespace CALRAVEL
                         if (t.TurKapanisZamani < TarihSaat)
                         {
                             // Geç okutulan noktalar
-                            t.TuruGuncelle(SaatBolum, TarihSaat, NoktaID, nfc, true);
+                            t.TuruGuncelle(SaatBolum, TarihSaat, NoktaID, personelAdi, true);
                             continue;
                         }
                         else
                         {
                             // Belirlanen zaman aralığında okutulan noktalar
-                            t.TuruGuncelle(SaatBolum, TarihSaat, NoktaID, nfc);
+                            t.TuruGuncelle(SaatBolum, TarihSaat, NoktaID, personelAdi);
                             continue;
                         }
                     }
@@ -365,13 +365,13 @@ namespace CALRAVEL
             }
 
             #region Planla eşleşen turları göstermek için
-            foreach (var item in tmpTurlarFiltered)
+            foreach (var item in planliTurlar)
             {
                 // A run of the same patrol matches a schedule when it starts within ±tolerance
                 // minutes, e.g. tolerance 5 accepts starts from 09:55 to 10:05 for a 10:00 plan;
                 // the minute difference is truncated.
-                var turTemp = this.AsEnumerable().Where(tr => tr.TurID == item.TurID && Enumerable.Range(-tr.Tolerans, tr.Tolerans * 2 + 1).Contains((int)(tr.BaslamaZamani - (item.Tarih + item.Saat.TimeOfDay)).TotalMinutes)).FirstOrDefault();
-                if (turTemp == null)
+                var eslesenTur = this.AsEnumerable().Where(tr => tr.TurID == item.TurID && Enumerable.Range(-tr.Tolerans, tr.Tolerans * 2 + 1).Contains((int)(tr.BaslamaZamani - (item.Tarih + item.Saat.TimeOfDay)).TotalMinutes)).FirstOrDefault();
+                if (eslesenTur == null)
                 {
                     // A scheduled time with no matching run is shown as a fully missed planned
                     // run.
@@ -379,8 +379,8 @@ namespace CALRAVEL
                 }
                 else
                 {
-                    turTemp.Planli = true;
-                    turTemp.PlanZaman = item.PlanZaman;
+                    eslesenTur.Planli = true;
+                    eslesenTur.PlanZaman = item.PlanZaman;
                 }
             }
             #endregion

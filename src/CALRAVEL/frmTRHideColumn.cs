@@ -23,7 +23,7 @@ namespace CALRAVEL
         {
             CheckBox cBox = new CheckBox();
             bool isCheck;
-            int Yeni = 10;
+            int konumY = 10;
             string Event = "";
             string Tour = "";
             // When a Hid flag is false, that column is left out of the list and its visibility is
@@ -47,12 +47,12 @@ namespace CALRAVEL
                     cBox.Name = column.Name;
                     cBox.Text = column.HeaderText;
                     cBox.Checked = isCheck;
-                    Point pControl = new Point(10, Yeni);
+                    Point pControl = new Point(10, konumY);
                     cBox.Location = pControl;
                     Controls.Add(cBox);
                     cBox.TabIndex = i;
                     // Boxes stack 25 pixels apart from y=10, so the third sits at y=60.
-                    Yeni = Yeni + 25;
+                    konumY = konumY + 25;
                     i = i + 1;
                 }
             }

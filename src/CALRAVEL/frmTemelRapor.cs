@@ -194,7 +194,7 @@ namespace CALRAVEL
                 {
                     Excel.Worksheet ExcelWorkSheet = (Excel.Worksheet)ExcelWorkBook.ActiveSheet;
                     ExcelWorkSheet.Name = CalismaSayfasiIsmi;
-                    int ExcelKolumn = 1; int DisTabloSatiri = 3; int ExcelRow = 0;
+                    int ExcelKolumn = 1; int DisTabloSatiri = 3; int ExcelSutun = 0;
                     if (Data.inifile.GetirBool("PrintSetup", "Yatay", false)) { ExcelWorkSheet.PageSetup.Orientation = Excel.XlPageOrientation.xlLandscape; }
                     ExcelWorkSheet.PageSetup.LeftMargin = 10.0; ExcelWorkSheet.PageSetup.RightMargin = 10.0;
                     ExcelWorkSheet.PageSetup.TopMargin = 10.0; ExcelWorkSheet.PageSetup.BottomMargin = 10.0;
@@ -233,7 +233,7 @@ namespace CALRAVEL
                     {
                         if (dgvr.Visible)
                         {
-                            ExcelRow = 0;
+                            ExcelSutun = 0;
                             foreach (DataGridViewColumn dc in arrangedColumns)
                             {
                                 if (dc.Visible)
@@ -246,13 +246,13 @@ namespace CALRAVEL
                                         if (dc.Name == "Tarih") { cellvalue = Convert.ToDateTime(cellvalue).ToString("dd.MM.yyyy"); }
                                         else if (dc.Name == "Saat") { cellvalue = Convert.ToDateTime(cellvalue).ToString("HH:mm:ss"); }
                                     }
-                                    ExcelWorkSheet.Cells[DisTabloSatiri, ExcelRow + 1] = cellvalue; ExcelRow++;
+                                    ExcelWorkSheet.Cells[DisTabloSatiri, ExcelSutun + 1] = cellvalue; ExcelSutun++;
                                 }
                             }
                             if (dgvr.DefaultCellStyle.BackColor.ToArgb() != 0)
                             {
                                 // The colour covers only the cells written for this row.
-                                ExcelWorkSheet.Range[ExcelWorkSheet.Cells[DisTabloSatiri, 1], ExcelWorkSheet.Cells[DisTabloSatiri, ExcelRow]].Interior.Color = ColorTranslator.ToOle(dgvr.DefaultCellStyle.BackColor);
+                                ExcelWorkSheet.Range[ExcelWorkSheet.Cells[DisTabloSatiri, 1], ExcelWorkSheet.Cells[DisTabloSatiri, ExcelSutun]].Interior.Color = ColorTranslator.ToOle(dgvr.DefaultCellStyle.BackColor);
                             }
                             DisTabloSatiri++;
                         }
@@ -371,7 +371,7 @@ namespace CALRAVEL
                         noktazaman = new DateTime(Convert.ToDateTime(rprdr["Tarih"].ToString()).Year, Convert.ToDateTime(rprdr["Tarih"].ToString()).Month, Convert.ToDateTime(rprdr["Tarih"].ToString()).Day, Convert.ToDateTime(rprdr["Saat"].ToString()).Hour, Convert.ToDateTime(rprdr["Saat"].ToString()).Minute, Convert.ToDateTime(rprdr["Saat"].ToString()).Second);
                         // Tour is set only for a non-zero TurID. If several rows match, the last
                         // one wins.
-                        foreach (DataRow kuvrts in Tur.Rows) { if (kuvrts["TurID"].ToString() == rprdr["TurID"].ToString() && rprdr["TurID"].ToString() != "0") { RprDr["Tour"] = kuvrts["Isim"].ToString(); } }
+                        foreach (DataRow turSatiri in Tur.Rows) { if (turSatiri["TurID"].ToString() == rprdr["TurID"].ToString() && rprdr["TurID"].ToString() != "0") { RprDr["Tour"] = turSatiri["Isim"].ToString(); } }
                         NewIndexA = NewIndexB;
                     }
                     if (String.Equals(rprdr["TypeID"].ToString(), "2"))
@@ -651,30 +651,30 @@ namespace CALRAVEL
             {
                 if (MessageBox.Show(Metinler.Metin.Getir("txt132"), "", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
-                    List<string> SikList = new List<string>();
+                    List<string> SilKosullari = new List<string>();
                     foreach (DataGridViewRow dr in dgvTemelRapor.Rows)
                     {
                         if (dr.Visible)
                         {
                             string[] Tarih = Extensions.ToDateTime(dr.Cells["Tarih"].Value.ToString()).ToString("dd.MM.yyyy").Split('.');
-                            DateTime UresTar = new DateTime(Convert.ToInt32(Tarih[2]), Convert.ToInt32(Tarih[1]), Convert.ToInt32(Tarih[0]));
+                            DateTime KayitTarihi = new DateTime(Convert.ToInt32(Tarih[2]), Convert.ToInt32(Tarih[1]), Convert.ToInt32(Tarih[0]));
                             // Each condition matches reader, date and time to the second. Any
                             // stored record sharing those with a visible row is deleted, even if
                             // it is outside the current filter. Events folded into a checkpoint
                             // row are matched only if they share that second.
-                            SikList.Add("Reader=" + dr.Cells["ReaderNo"].Value + " and Format(Tarih, 'MM/dd/yyyy')='" + UresTar.ToString("MM/dd/yyyy") + "' and Saat=" + Convert.ToDateTime(dr.Cells["Saat"].Value).ToString("#HH:mm:ss#"));
+                            SilKosullari.Add("Reader=" + dr.Cells["ReaderNo"].Value + " and Format(Tarih, 'MM/dd/yyyy')='" + KayitTarihi.ToString("MM/dd/yyyy") + "' and Saat=" + Convert.ToDateTime(dr.Cells["Saat"].Value).ToString("#HH:mm:ss#"));
                         }
                     }
-                    string hataliRaporSil = DataBase.VeriSil(Data.ConSTRTemelRapor, "TemelRapor", SikList);
+                    string hataliRaporSil = DataBase.VeriSil(Data.ConSTRTemelRapor, "TemelRapor", SilKosullari);
                     // The same conditions run against both the report database and the Temp
                     // database. Failure text from either is shown together.
-                    string hataliTempSil = DataBase.VeriSil(Data.ConTempSTR, "Temp", SikList);
+                    string hataliTempSil = DataBase.VeriSil(Data.ConTempSTR, "Temp", SilKosullari);
 
                     if (hataliRaporSil != "" || hataliTempSil != "")
                     {
                         MessageBox.Show(Metinler.Metin.Getir("txt230") + "\n" + hataliRaporSil + hataliTempSil, "", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                     }
-                    dgvTemelRapor.DataSource = null; SikList.Clear();
+                    dgvTemelRapor.DataSource = null; SilKosullari.Clear();
                 }
             }
             else { MessageBox.Show(Metinler.Metin.Getir("txt214"), "", MessageBoxButtons.OK, MessageBoxIcon.Information); }

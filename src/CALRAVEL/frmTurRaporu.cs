@@ -114,9 +114,9 @@ namespace CALRAVEL
                 Excel.Range rng;
                 Excel.Range rng2;
                 Excel.Range rngborders;
-                // Satir_No counts output columns and Satir_Dizini is the next sheet row. Row 1
+                // Sutun_No counts output columns and Satir_Dizini is the next sheet row. Row 1
                 // holds the merged title, row 2 the headers, and data starts at row 3.
-                int Satir_No = 1;
+                int Sutun_No = 1;
                 int Satir_Dizini = 3;
 
                 xlex = new Excel.Application();
@@ -176,33 +176,33 @@ namespace CALRAVEL
                         {
                             if (dataGridViewColumn.Visible)
                             {
-                                xlWs.Cells[2, Satir_No] = dataGridViewColumn.HeaderText;
+                                xlWs.Cells[2, Sutun_No] = dataGridViewColumn.HeaderText;
                                 // Converts pixels to Excel character widths by integer division:
                                 // 60 px gives 10. Text columns in the default branch get one more,
                                 // so 60 px gives 11.
-                                xlWs.Range[xlWs.Cells[2, Satir_No], xlWs.Cells[2, Satir_No]].ColumnWidth = dataGridViewColumn.Width / 6;
+                                xlWs.Range[xlWs.Cells[2, Sutun_No], xlWs.Cells[2, Sutun_No]].ColumnWidth = dataGridViewColumn.Width / 6;
                                 switch (dataGridViewColumn.Name)
                                 {
                                     case "Toplam":
                                         // Applies to the whole sheet column, so the data rows
                                         // below inherit the centring.
-                                        xlWs.Range[xlWs.Columns[Satir_No], Type.Missing].HorizontalAlignment = Excel.XlHAlign.xlHAlignCenter;
+                                        xlWs.Range[xlWs.Columns[Sutun_No], Type.Missing].HorizontalAlignment = Excel.XlHAlign.xlHAlignCenter;
                                         break;
                                     case "Vaktinde":
-                                        xlWs.Range[xlWs.Columns[Satir_No], Type.Missing].HorizontalAlignment = Excel.XlHAlign.xlHAlignCenter;
+                                        xlWs.Range[xlWs.Columns[Sutun_No], Type.Missing].HorizontalAlignment = Excel.XlHAlign.xlHAlignCenter;
                                         break;
                                     case "Gec":
-                                        xlWs.Range[xlWs.Columns[Satir_No], Type.Missing].HorizontalAlignment = Excel.XlHAlign.xlHAlignCenter;
+                                        xlWs.Range[xlWs.Columns[Sutun_No], Type.Missing].HorizontalAlignment = Excel.XlHAlign.xlHAlignCenter;
                                         break;
                                     case "Gidilmemis":
-                                        xlWs.Range[xlWs.Columns[Satir_No], Type.Missing].HorizontalAlignment = Excel.XlHAlign.xlHAlignCenter;
+                                        xlWs.Range[xlWs.Columns[Sutun_No], Type.Missing].HorizontalAlignment = Excel.XlHAlign.xlHAlignCenter;
                                         break;
                                     default:
-                                        xlWs.Columns[Satir_No].ColumnWidth = dataGridViewColumn.Width / 6 + 1;
-                                        xlWs.Range[xlWs.Columns[Satir_No], Type.Missing].HorizontalAlignment = Excel.XlHAlign.xlHAlignLeft;
+                                        xlWs.Columns[Sutun_No].ColumnWidth = dataGridViewColumn.Width / 6 + 1;
+                                        xlWs.Range[xlWs.Columns[Sutun_No], Type.Missing].HorizontalAlignment = Excel.XlHAlign.xlHAlignLeft;
                                         break;
                                 }
-                                Satir_No++;
+                                Sutun_No++;
                             }
                         }
 
@@ -272,7 +272,7 @@ namespace CALRAVEL
                 Excel.Range rng2;
                 Excel.Range rngborders;
                 Excel.Range rnggenel;
-                int Satir_No = 1;
+                int Sutun_No = 1;
                 int Satir_Dizini = 3;
 
                 xlex = new Excel.Application();
@@ -326,33 +326,33 @@ namespace CALRAVEL
                         {
                             if (dataGridViewColumn.Visible)
                             {
-                                xlWs.Cells[2, Satir_No] = dataGridViewColumn.HeaderText;
-                                xlWs.Range[xlWs.Cells[2, Satir_No], xlWs.Cells[2, Satir_No]].ColumnWidth = dataGridViewColumn.Width / 6;
+                                xlWs.Cells[2, Sutun_No] = dataGridViewColumn.HeaderText;
+                                xlWs.Range[xlWs.Cells[2, Sutun_No], xlWs.Cells[2, Sutun_No]].ColumnWidth = dataGridViewColumn.Width / 6;
                                 switch (dataGridViewColumn.Name)
                                 {
                                     case "Toplam":
-                                        xlWs.Range[xlWs.Columns[Satir_No], Type.Missing].HorizontalAlignment = Excel.XlHAlign.xlHAlignCenter;
+                                        xlWs.Range[xlWs.Columns[Sutun_No], Type.Missing].HorizontalAlignment = Excel.XlHAlign.xlHAlignCenter;
                                         break;
                                     case "Vaktinde":
-                                        xlWs.Range[xlWs.Columns[Satir_No], Type.Missing].HorizontalAlignment = Excel.XlHAlign.xlHAlignCenter;
+                                        xlWs.Range[xlWs.Columns[Sutun_No], Type.Missing].HorizontalAlignment = Excel.XlHAlign.xlHAlignCenter;
                                         break;
                                     case "Gec":
-                                        xlWs.Range[xlWs.Columns[Satir_No], Type.Missing].HorizontalAlignment = Excel.XlHAlign.xlHAlignCenter;
+                                        xlWs.Range[xlWs.Columns[Sutun_No], Type.Missing].HorizontalAlignment = Excel.XlHAlign.xlHAlignCenter;
                                         break;
                                     case "Gidilmemis":
-                                        xlWs.Range[xlWs.Columns[Satir_No], Type.Missing].HorizontalAlignment = Excel.XlHAlign.xlHAlignCenter;
+                                        xlWs.Range[xlWs.Columns[Sutun_No], Type.Missing].HorizontalAlignment = Excel.XlHAlign.xlHAlignCenter;
                                         break;
                                     default:
-                                        xlWs.Columns[Satir_No].ColumnWidth = dataGridViewColumn.Width / 6 + 1;
-                                        xlWs.Range[xlWs.Columns[Satir_No], Type.Missing].HorizontalAlignment = Excel.XlHAlign.xlHAlignLeft;
+                                        xlWs.Columns[Sutun_No].ColumnWidth = dataGridViewColumn.Width / 6 + 1;
+                                        xlWs.Range[xlWs.Columns[Sutun_No], Type.Missing].HorizontalAlignment = Excel.XlHAlign.xlHAlignLeft;
                                         break;
                                 }
-                                Satir_No++;
+                                Sutun_No++;
                             }
                         }
                         // The header row range is kept so it can be copied above every tour after
                         // the first.
-                        rnggenel = xlWs.get_Range(xlWs.Cells[2, 1], xlWs.Cells[2, Satir_No - 1]);
+                        rnggenel = xlWs.get_Range(xlWs.Cells[2, 1], xlWs.Cells[2, Sutun_No - 1]);
                         rnggenel.Font.Bold = true;
                         rnggenel.RowHeight = 16;
                         rnggenel.Rows.HorizontalAlignment = Excel.XlHAlign.xlHAlignCenter;
@@ -367,7 +367,7 @@ namespace CALRAVEL
                                 // starts from the second tour.
                                 if (Satir_Dizini > 3)
                                 {
-                                    rngborders = xlWs.get_Range(xlWs.Cells[Satir_Dizini, 1], xlWs.Cells[Satir_Dizini, Satir_No - 1]);
+                                    rngborders = xlWs.get_Range(xlWs.Cells[Satir_Dizini, 1], xlWs.Cells[Satir_Dizini, Sutun_No - 1]);
                                     rnggenel.Copy(rngborders);
                                     Satir_Dizini++;
                                 }
@@ -394,7 +394,7 @@ namespace CALRAVEL
                                     dgvAyrinti.DataSource = tur.Ayrinti;
 
                                     rng = xlWs.Cells[Satir_Dizini, 1];
-                                    rng2 = xlWs.Cells[Satir_Dizini, Satir_No - 1];
+                                    rng2 = xlWs.Cells[Satir_Dizini, Sutun_No - 1];
                                     rngborders = xlWs.get_Range(rng, rng2);
                                     rngborders.VerticalAlignment = Excel.XlVAlign.xlVAlignCenter;
                                     rngborders.HorizontalAlignment = Excel.XlHAlign.xlHAlignCenter;
@@ -474,13 +474,13 @@ namespace CALRAVEL
                 dgvAyrinti.DataSource = null;
                 btnArastir.Enabled = false;
                 string sql1 = "";
-                int n = 0;
+                int turID = 0;
                 // "0" is the ID of the "Hepsi" row added in Load. For that row no TurID filter is
-                // added, and n stays 0 for ListeyiDoldur.
+                // added, and turID stays 0 for ListeyiDoldur.
                 if (cmbTur.SelectedValue.ToString() != "0")
                 {
                     sql1 = " and TurID=" + cmbTur.SelectedValue.ToString().ToInt32();
-                    n = cmbTur.SelectedValue.ToString().ToInt32();
+                    turID = cmbTur.SelectedValue.ToString().ToInt32();
                 }
                 // The end time is written with ":59" so the whole end minute is included; an end
                 // of 23:59 becomes 23:59:59. This daily window applies on every day of the range,
@@ -510,22 +510,22 @@ namespace CALRAVEL
 
 
                 TurRapor dtr = new TurRapor();
-                dtr.ListeyiDoldur(dt, dtpIlkTarih.Value, dtpIlkZaman.Value,dtpSonTarih.Value, dtpSonZaman.Value, planvarmi, n);
+                dtr.ListeyiDoldur(dt, dtpIlkTarih.Value, dtpIlkZaman.Value,dtpSonTarih.Value, dtpSonZaman.Value, planvarmi, turID);
                 // This order becomes the row order of dgvOzet. dgvOzet_KeyDown and
                 // ExceleTumunuAktar look up turlar by grid row index, so the array and the grid
                 // must stay one-to-one and in the same order.
                 turlar = dtr.OrderBy(tur => tur.TurID).ThenBy(tur => tur.Tarih).ThenBy(tur => tur.Saat).ToArray();
-                foreach (var Tur in turlar)
+                foreach (var tur in turlar)
                 {
                     // A tour with no planned time gets null, which leaves its PlanZaman cell
                     // empty.
-                    object PlanZ = Tur.PlanZaman.HasValue ? (object)Tur.PlanZaman.Value.TimeOfDay : null;
+                    object PlanZ = tur.PlanZaman.HasValue ? (object)tur.PlanZaman.Value.TimeOfDay : null;
                     int i = dgvOzet.Rows.Add();
                     DataGridViewRow dgvr = dgvOzet.Rows[i];
                     // Values are placed by position and must follow the designer column order: ID,
                     // Tour, Tarih, Saat, Toplam, Vaktinde, Gec, Gidilmemis, Uzunluk, Plan,
                     // PlanZaman.
-                    dgvr.SetValues(Tur.TurID, Tur.TurAdi, Tur.Tarih.ToString("dd.MM.yyyy"), Tur.Saat.TimeOfDay, Tur.Toplam, Tur.Vaktinde, Tur.Gec, Tur.Gidilmemis,Tur.Sure, (Tur.Planli?Metin.Getir("txt391"):Metin.Getir("txt311")), PlanZ);
+                    dgvr.SetValues(tur.TurID, tur.TurAdi, tur.Tarih.ToString("dd.MM.yyyy"), tur.Saat.TimeOfDay, tur.Toplam, tur.Vaktinde, tur.Gec, tur.Gidilmemis,tur.Sure, (tur.Planli?Metin.Getir("txt391"):Metin.Getir("txt311")), PlanZ);
 
 
                     //toplam-vaktinde farklıysa 
@@ -645,7 +645,7 @@ namespace CALRAVEL
         {
             if (DgvKontrol(false))
             {
-                PDFKaydet printer = new PDFKaydet();
+                PDFKaydet pdfkaydet = new PDFKaydet();
 
                 FolderBrowserDialog kaydet = new FolderBrowserDialog();
                 kaydet.Description = Metin.Getir("txt347");
@@ -654,10 +654,10 @@ namespace CALRAVEL
                 if (kaydet.ShowDialog() == DialogResult.OK)
                 {
 
-                    printer.Path = kaydet.SelectedPath.ToString();
-                    printer.dosya = Metin.Getir("txt346") + "_" + dtpIlkTarih.Value.ToString("dd_MM_yyyy") + "-" + dtpSonTarih.Value.ToString("dd_MM_yyyy") + ".pdf";
-                    printer.PdfRowIndex = 1;
-                    printer.ToPdf(dgvOzet, Metin.Getir("txt346"),inifile.GetirBool("PrintSetup", "Yatay", false), true);
+                    pdfkaydet.Path = kaydet.SelectedPath.ToString();
+                    pdfkaydet.dosya = Metin.Getir("txt346") + "_" + dtpIlkTarih.Value.ToString("dd_MM_yyyy") + "-" + dtpSonTarih.Value.ToString("dd_MM_yyyy") + ".pdf";
+                    pdfkaydet.PdfRowIndex = 1;
+                    pdfkaydet.ToPdf(dgvOzet, Metin.Getir("txt346"),inifile.GetirBool("PrintSetup", "Yatay", false), true);
                 }
             }
             else

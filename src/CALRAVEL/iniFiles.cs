@@ -13,7 +13,7 @@ namespace CALRAVEL
         [DllImport("kernel32.dll", EntryPoint = "WritePrivateProfileStringA")]
         private static extern int WritePrivateProfileString(string lpApplicationName, string lpKeyName, string lpString, string lpFileName);
         [DllImport("kernel32.dll", EntryPoint = "GetPrivateProfileIntA")]
-        private static extern int GetPrivateProfileInt(string IpApplicationName, string lpKeyName, int nDefault, string lpFileName);
+        private static extern int GetPrivateProfileInt(string lpApplicationName, string lpKeyName, int nDefault, string lpFileName);
         [DllImport("kernel32.dll", EntryPoint = "WritePrivateProfileStringA")]
         private static extern int FlushPrivateProfileString(int lpApplicationName, int lpKeyName, int lpString, string lpFileName);
 

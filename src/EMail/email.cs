@@ -19,7 +19,7 @@ namespace EMail
         /// </summary>
         static Thread calistir;
         static SmtpClient smtp;
-        static MailMessage maill;
+        static MailMessage mail;
         static string gonderilenrapor="";
 
         //INTERNET KONTROLU
@@ -43,7 +43,7 @@ namespace EMail
             try
             {
                 smtp.SendCompleted += new SendCompletedEventHandler(SendCompletedCallback);
-                smtp.SendAsync(maill, "Mail");
+                smtp.SendAsync(mail, "Mail");
                 // Only matches an OS version string containing "5.1". The thread then sleeps for
                 // three seconds after starting the asynchronous send.
                 if (System.Environment.OSVersion.ToString().IndexOf("5.1") != -1)
@@ -54,7 +54,7 @@ namespace EMail
             }
             catch
             {
-                maill.Dispose();
+                mail.Dispose();
                 MessageBox.Show(Language.Metinler.Metin.Getir("txt73"), "", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
@@ -70,13 +70,13 @@ namespace EMail
 
             if (e.Error == null)
             {
-                maill.Dispose();
+                mail.Dispose();
                 File.Delete(gonderilenrapor);
                 MessageBox.Show(Language.Metinler.Metin.Getir("txt75"), "", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             else
             {
-                maill.Dispose();
+                mail.Dispose();
                 MessageBox.Show(Language.Metinler.Metin.Getir("txt76")+System.Environment.NewLine+e.Error.Message,"",MessageBoxButtons.OK,MessageBoxIcon.Error);
             }
         }
@@ -89,7 +89,7 @@ namespace EMail
         {
             gonderilenrapor = ekdosya;
             string hata = "";
-            maill = new MailMessage();
+            mail = new MailMessage();
             
             try
             {
@@ -101,16 +101,16 @@ namespace EMail
                 smtp = new SmtpClient(host, port);
 
                 Attachment attachment = new Attachment(ekdosya);
-                maill.Attachments.Add(attachment);
-                maill.Body = mesaj;
-                maill.From = new MailAddress(mailfrom, gorunenad);
+                mail.Attachments.Add(attachment);
+                mail.Body = mesaj;
+                mail.From = new MailAddress(mailfrom, gorunenad);
 
                 Regex rx = new Regex(@"^([\w-\.]+)@((\[[0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3}\.)|(([\w-]+\.)+))([a-zA-Z]{2,4}|[0-9]{1,3})(\]?)$");
                 string[] tomails = mailto.Trim().Split(new char[] { ',', ';', ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
                 foreach (string to in tomails)
                 {
                     if(rx.IsMatch(to.Trim()))
-                        maill.To.Add(new MailAddress(to.Trim()));
+                        mail.To.Add(new MailAddress(to.Trim()));
                     else
                         hata = hata + to.Trim() + System.Environment.NewLine;
                 }
@@ -121,19 +121,19 @@ namespace EMail
                 }
 
                 // When no address is accepted, nothing is sent and the rejection text is returned.
-                if (maill.To.Count == 0)
+                if (mail.To.Count == 0)
                 {
-                    maill.Dispose();
+                    mail.Dispose();
                     return hata;
                 }
 
-                maill.Subject = konu;
-                maill.BodyEncoding = Encoding.UTF8;
-                maill.SubjectEncoding = Encoding.UTF8;
+                mail.Subject = konu;
+                mail.BodyEncoding = Encoding.UTF8;
+                mail.SubjectEncoding = Encoding.UTF8;
 
                 // Asks the recipient's client to send a read receipt back to the sender address.
                 if (receipt)
-                        maill.Headers.Add("Disposition-Notification-To", "<" + mailfrom + ">");
+                        mail.Headers.Add("Disposition-Notification-To", "<" + mailfrom + ">");
 
                 smtp.Credentials = new NetworkCredential(username, password);
                 smtp.EnableSsl = ssl;
@@ -146,7 +146,7 @@ namespace EMail
             }
             catch (Exception myex)
             {
-                maill.Dispose();
+                mail.Dispose();
                 return myex.Message;
             }
         }

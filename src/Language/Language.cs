@@ -137,7 +137,7 @@ namespace Language
     [DllImport("kernel32.dll", EntryPoint = "WritePrivateProfileStringA")]
     private static extern int WritePrivateProfileString(string lpApplicationName, string lpKeyName, string lpString, string lpFileName);
     [DllImport("kernel32.dll", EntryPoint = "GetPrivateProfileIntA")]
-    private static extern int GetPrivateProfileInt(string IpApplicationName, string lpKeyName, int nDefault, string lpFileName);
+    private static extern int GetPrivateProfileInt(string lpApplicationName, string lpKeyName, int nDefault, string lpFileName);
     /// <summary>
     /// Same WritePrivateProfileStringA entry point, declared with int parameters so null section,
     /// key and value can be passed, which flushes the cached INI file.
