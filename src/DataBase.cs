@@ -721,7 +721,7 @@ public class DataBase
         try
         {
             OleDbParameter prmTarih = new OleDbParameter("@Tarih", OleDbType.Date);
-            foreach (var col in (List<Record>)data)
+            foreach (var col in data)
             {
                 prmTarih.Value = col.Time;
                 cmRecord.Parameters.AddWithValue("@CardID", col.CardID);
@@ -850,7 +850,7 @@ public class DataBase
             }
         }
         
-        foreach (var col in (List<Record>)kayitlar)
+        foreach (var col in kayitlar)
         {
             prmReader.Value = col.ReaderID;
             prmCardID.Value = col.CardID;

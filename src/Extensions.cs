@@ -17,8 +17,7 @@ public static class Extensions
         // failure.
         if (s != null && s != "")
         {
-            bool result = Int32.TryParse(s, out temp);
-            if (!result)
+            if (!Int32.TryParse(s, out temp))
             {
                 temp = 0;
             }
@@ -36,7 +35,7 @@ public static class Extensions
         catch
         {
             // DateTime.MinValue marks a failed conversion.
-            temp = new DateTime(1, 1, 1);
+            temp = DateTime.MinValue;
         }
 
         return temp;
@@ -73,8 +72,7 @@ public static class Extensions
         double temp = 0;
         if (s != null && s != "")
         {
-            bool result = double.TryParse(s, out temp);
-            if (!result)
+            if (!double.TryParse(s, out temp))
             {
                 temp = 0;
             }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using System.Security.Cryptography;
 
 namespace CALRAVEL
 {
@@ -269,7 +268,7 @@ namespace CALRAVEL
                             // Duration runs from start to last valid read; with no later read
                             // SonGecerliZamani is still DateTime's default, so the duration is
                             // zero.
-                            t.Sure = ((t.SonGecerliZamani == new DateTime(1, 1, 1) ? t.BaslamaZamani : t.SonGecerliZamani) - t.BaslamaZamani).TotalMinutes.ToString("0.#") + " " + Language.Metinler.Metin.Getir("txt158");
+                            t.Sure = ((t.SonGecerliZamani == DateTime.MinValue ? t.BaslamaZamani : t.SonGecerliZamani) - t.BaslamaZamani).TotalMinutes.ToString("0.#") + " " + Language.Metinler.Metin.Getir("txt158");
                             // Guards against an empty number turning the text into only a unit.
                             t.Sure = t.Sure == " " + Language.Metinler.Metin.Getir("txt158") ? "0 " + Language.Metinler.Metin.Getir("txt158") : t.Sure;
                             t.TuruTamamla();
@@ -314,7 +313,7 @@ namespace CALRAVEL
                     {
                         // "#.#" prints nothing for zero minutes, which the next line turns into
                         // "0".
-                        t.Sure = ((t.SonGecerliZamani == new DateTime(1, 1, 1) ? t.BaslamaZamani : t.SonGecerliZamani) - t.BaslamaZamani).TotalMinutes.ToString("#.#") + " " + Language.Metinler.Metin.Getir("txt158");
+                        t.Sure = ((t.SonGecerliZamani == DateTime.MinValue ? t.BaslamaZamani : t.SonGecerliZamani) - t.BaslamaZamani).TotalMinutes.ToString("#.#") + " " + Language.Metinler.Metin.Getir("txt158");
                         t.Sure = t.Sure == " " + Language.Metinler.Metin.Getir("txt158") ? "0 " + Language.Metinler.Metin.Getir("txt158") : t.Sure;
                         t.TuruTamamla();
                         Eklenecek = false;
@@ -357,7 +356,7 @@ namespace CALRAVEL
                 // Saves the last open run of this patrol.
                 if (Eklenecek)
                 {
-                    t.Sure = ((t.SonGecerliZamani == new DateTime(1, 1, 1) ? t.BaslamaZamani : t.SonGecerliZamani) - t.BaslamaZamani).TotalMinutes.ToString("#.#") + " " + Language.Metinler.Metin.Getir("txt158");
+                    t.Sure = ((t.SonGecerliZamani == DateTime.MinValue ? t.BaslamaZamani : t.SonGecerliZamani) - t.BaslamaZamani).TotalMinutes.ToString("#.#") + " " + Language.Metinler.Metin.Getir("txt158");
                     t.Sure = t.Sure == " " + Language.Metinler.Metin.Getir("txt158") ? "0 " + Language.Metinler.Metin.Getir("txt158") : t.Sure;
                     t.TuruTamamla();
                     this.Add(t);

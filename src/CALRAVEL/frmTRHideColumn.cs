@@ -21,7 +21,7 @@ namespace CALRAVEL
 
         private void frmTRHideColumn_Load(object sender, EventArgs e)
         {
-            CheckBox cBox = new CheckBox();
+            CheckBox cBox;
             bool isCheck;
             int konumY = 10;
             string Event = "";
@@ -47,8 +47,7 @@ namespace CALRAVEL
                     cBox.Name = column.Name;
                     cBox.Text = column.HeaderText;
                     cBox.Checked = isCheck;
-                    Point pControl = new Point(10, konumY);
-                    cBox.Location = pControl;
+                    cBox.Location = new Point(10, konumY);
                     Controls.Add(cBox);
                     cBox.TabIndex = i;
                     // Boxes stack 25 pixels apart from y=10, so the third sits at y=60.

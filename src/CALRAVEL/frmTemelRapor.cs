@@ -427,7 +427,7 @@ namespace CALRAVEL
                 // between 06:01:00 and 21:59:59".
                 if (dtpIlkZaman.Value > dtpSonZaman.Value)
                 { ZamanAraligi1 = " and not (TimeValue(Saat) between #" + dtpSonZaman.Value.AddMinutes(1).ToString("HH:mm:ss") + "# and #" + dtpIlkZaman.Value.AddMinutes(-1).ToString("HH:mm:59") + "#)"; }
-                string ZamanAraligi2 = "", OkurIDstr = "", TurIDstr = "", TypeIDstr = "", NoktaIDstr = "", PersonelIDstr = "", OlayIDstr = "";
+                string OkurIDstr = "", TurIDstr = "", TypeIDstr = "", NoktaIDstr = "", PersonelIDstr = "", OlayIDstr = "";
                 if (cmbReader.Text != Metinler.Metin.Getir("txt348")) { OkurIDstr = " and Reader=" + cmbReader.SelectedValue.ToString(); }
                 if (cmbTurID.Text != Metinler.Metin.Getir("txt348")) { TurIDstr = " and TurID=" + cmbTurID.SelectedValue.ToString(); }
                 if (cmbTypeID.Text != Metinler.Metin.Getir("txt348"))
@@ -447,7 +447,7 @@ namespace CALRAVEL
                 // The merge in RaporGoster relies on this ordering by date and time, because an
                 // event must arrive right after its checkpoint. Only the two dates are passed as
                 // parameters; the filters are joined into the text.
-                DataTable Rapor = DataBase.tabloOlustur(Data.ConSTRTemelRapor, "SELECT * from TemelRapor where ((DateValue(Tarih)+TimeValue(Saat)) between  [@IlkTarih] and [@SonTarih])" + ZamanAraligi1 + ZamanAraligi2 + OkurIDstr + TurIDstr + TypeIDstr + NoktaIDstr + PersonelIDstr + OlayIDstr + " order by Tarih, Saat, TurID, Reader asc", IlkTarih, SonTarih);
+                DataTable Rapor = DataBase.tabloOlustur(Data.ConSTRTemelRapor, "SELECT * from TemelRapor where ((DateValue(Tarih)+TimeValue(Saat)) between  [@IlkTarih] and [@SonTarih])" + ZamanAraligi1 + OkurIDstr + TurIDstr + TypeIDstr + NoktaIDstr + PersonelIDstr + OlayIDstr + " order by Tarih, Saat, TurID, Reader asc", IlkTarih, SonTarih);
 
                 RaporGoster(Rapor);
                 // The range is remembered in Data so the next opening of the form starts from it.
@@ -624,7 +624,7 @@ namespace CALRAVEL
                 fbdGir.SelectedPath = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
                 if (fbdGir.ShowDialog() == DialogResult.OK)
                 {
-                    pdfkaydet.Path = fbdGir.SelectedPath.ToString();
+                    pdfkaydet.Path = fbdGir.SelectedPath;
                     // The file name is the title followed by both dates as dd_MM_yyyy.
                     pdfkaydet.dosya = Metinler.Metin.Getir("txt249") + "_" + dtpIlkTarih.Value.ToString("dd_MM_yyyy") + "-" + dtpSonTarih.Value.ToString("dd_MM_yyyy") + ".pdf";
                     pdfkaydet.PdfRowIndex = 1;

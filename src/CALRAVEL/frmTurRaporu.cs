@@ -120,8 +120,7 @@ namespace CALRAVEL
                 int Satir_Dizini = 3;
 
                 xlex = new Excel.Application();
-                object missing = Type.Missing;
-                xlWB = xlex.Workbooks.Add(missing);
+                xlWB = xlex.Workbooks.Add(Type.Missing);
                 try
                 {
                     // A failure while filling the sheet leaves the partial sheet open and is
@@ -276,8 +275,7 @@ namespace CALRAVEL
                 int Satir_Dizini = 3;
 
                 xlex = new Excel.Application();
-                object missing = Type.Missing;
-                xlWB = xlex.Workbooks.Add(missing);
+                xlWB = xlex.Workbooks.Add(Type.Missing);
                 try
                 {
                     try
@@ -654,7 +652,7 @@ namespace CALRAVEL
                 if (kaydet.ShowDialog() == DialogResult.OK)
                 {
 
-                    pdfkaydet.Path = kaydet.SelectedPath.ToString();
+                    pdfkaydet.Path = kaydet.SelectedPath;
                     pdfkaydet.dosya = Metin.Getir("txt346") + "_" + dtpIlkTarih.Value.ToString("dd_MM_yyyy") + "-" + dtpSonTarih.Value.ToString("dd_MM_yyyy") + ".pdf";
                     pdfkaydet.PdfRowIndex = 1;
                     pdfkaydet.ToPdf(dgvOzet, Metin.Getir("txt346"),inifile.GetirBool("PrintSetup", "Yatay", false), true);

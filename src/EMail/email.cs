@@ -28,7 +28,7 @@ namespace EMail
             // A failed DNS lookup of a public host counts as no internet, whatever the exception.
             try
             {
-                System.Net.IPHostEntry Dizin = System.Net.Dns.GetHostEntry("www.google.com");
+                Dns.GetHostEntry("www.google.com");
                 return true;
             }
             catch (Exception)
@@ -65,9 +65,6 @@ namespace EMail
         /// </summary>
         private static void SendCompletedCallback(object sender, AsyncCompletedEventArgs e)
         {
-            // Get the unique identifier for this asynchronous operation.
-            string token = (string)e.UserState;
-
             if (e.Error == null)
             {
                 mail.Dispose();

@@ -80,16 +80,13 @@ namespace Language
           var xnList = doc.SelectNodes("Texts");
           foreach (XmlNode xn in xnList)
           {
-            var elm = (XmlElement)xn;
-            var cnList = elm.ChildNodes;
-            foreach (XmlNode cn in cnList)
+            foreach (XmlNode cn in xn.ChildNodes)
             {
               // Comments and other nodes between the texts are passed over.
               if (cn.NodeType != XmlNodeType.Element) continue;
-              var s = (XmlElement)cn;
               // Add throws on a repeated element name, which lands in the catch below and leaves
               // the entries loaded so far in place.
-              this.Add(s.Name, s.InnerText);
+              this.Add(cn.Name, cn.InnerText);
             }
           }
 
@@ -248,7 +245,7 @@ namespace Language
         lcn = Path.GetFileNameWithoutExtension(file.Name);
         if (CulIsValid(lcn))
         {
-          System.Globalization.CultureInfo ci = CultureInfo.GetCultureInfo(Path.GetFileNameWithoutExtension(file.Name));
+          CultureInfo ci = CultureInfo.GetCultureInfo(lcn);
           lngs.Add(ci.Name, ci.DisplayName);
         }
       }
@@ -312,7 +309,7 @@ namespace Language
       var ctl = ((Form)sender).Controls.Find("cbDil", true);
       if (ctl != null && ctl.Length > 0)
       {
-        ((System.Windows.Forms.ComboBox)ctl[0]).Text = System.Globalization.CultureInfo.CurrentCulture.DisplayName;
+        ctl[0].Text = CultureInfo.CurrentCulture.DisplayName;
       }
     }
   }

@@ -253,7 +253,7 @@ namespace V1000DLL
             if (!Baglan())
             {
                 hata = 99;
-                return darbeler; ;
+                return darbeler;
             }
             try
             {
@@ -302,21 +302,21 @@ namespace V1000DLL
         {
             string donusMesaj = "";
             if (mesaj == 99 || hata == 99)
-                donusMesaj = Metin.Getir("txt26");// 'Okuyucu kartı takılı değil.'
+                donusMesaj = Metin.Getir("txt26"); // Okuyucu kartı takılı değil.
             else if (mesaj == 98 || hata == 98)
-                donusMesaj = Metin.Getir("txt163");//İşlem gerçekleştirilemedi.";//"Can't create object";
+                donusMesaj = Metin.Getir("txt163"); // İşlem gerçekleştirilemedi.
             else if (mesaj == 1 || hata == 1)
-                donusMesaj = Metin.Getir("txt165");//"Cihaz seri numarasına erişemedi";
+                donusMesaj = Metin.Getir("txt165"); // Cihaz seri numarasına erişemedi.
             else if (mesaj == 4 || hata == 4)
-                donusMesaj = Metin.Getir("txt157");//;//"Cihazda kayıt yok.";
+                donusMesaj = Metin.Getir("txt157"); // Cihazda kayıt yok.
             else if (mesaj == 5 || hata == 5)
-                donusMesaj = Metin.Getir("txt217");//;//Karta zaman göndermede hata oluştu
+                donusMesaj = Metin.Getir("txt217"); // Karta zaman göndermede hata oluştu.
             else if (mesaj == 6 || hata == 6)
-                donusMesaj = Metin.Getir("txt170");//;//"Kayıt silmede hata oluştu."
+                donusMesaj = Metin.Getir("txt170"); // Kayıt silmede hata oluştu.
             else if (hata == 7)
-                donusMesaj = Metin.Getir("txt101");//;//"İşlem iptal edildi."
+                donusMesaj = Metin.Getir("txt101"); // İşlem iptal edildi.
             else if (mesaj == 8 || hata == 8)
-                donusMesaj = Metin.Getir("txt174");//;//"Okuyucu zamanı alınamadı". 
+                donusMesaj = Metin.Getir("txt174"); // Okuyucu zamanı alınamadı.
             return donusMesaj;
         }
     }

@@ -106,8 +106,8 @@ namespace WinFormsControls
                         case ContentAlignment.BottomCenter:
                         case ContentAlignment.BottomRight:
                             // Bottom alignment puts the text's lower edge on the control's lower
-                            // edge; the division by 1 changes nothing.
-                            tTop = (this.Height - tSize.Height) / 1;
+                            // edge.
+                            tTop = this.Height - tSize.Height;
                             break;
                     }
                     //定义文本起始坐标(水平方向，同时要考虑文字从右到左或从左到右排列)
