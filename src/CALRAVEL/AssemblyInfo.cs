@@ -10,9 +10,9 @@ namespace CALRAVEL
             m_assembly = Assembly.GetEntryAssembly();
         }
 
-        public static void Configure(Assembly ass)
+        public static void Configure(Assembly assembly)
         {
-            m_assembly = ass;
+            m_assembly = assembly;
         }
 
         public static T GetCustomAttribute<T>() where T : Attribute

@@ -188,10 +188,10 @@ namespace CALRAVEL
             int NoktaID;
             var planliTurlar = new List<Tur>();
             DataRow[] turDt = turID == 0 ? Data.Turlar.Select() : Data.Turlar.AsEnumerable().Where(r => r.Field<int>("TurID") == turID).ToArray();
-            foreach (DataRow row2 in turDt)
+            foreach (DataRow turSatiri in turDt)
             {
-                int ilkID = row2["BaslangicID"].ToString().ToInt32();
-                int tolerans = row2["Tolerans"].ToString().ToInt32();
+                int ilkID = turSatiri["BaslangicID"].ToString().ToInt32();
+                int tolerans = turSatiri["Tolerans"].ToString().ToInt32();
 
 
                 // A negative start ID marks the patrol as active: wrong-patrol reads (TypeID 2)
@@ -202,7 +202,7 @@ namespace CALRAVEL
                     sql2 = " and TypeID=1"; //eğer tur aktif değilse sadece tur okumaları gelsin
 
 
-                var rows = dt.Select("TurID=" + row2["TurID"].ToString() + sql2, "Tarih asc, Saat asc");
+                var rows = dt.Select("TurID=" + turSatiri["TurID"].ToString() + sql2, "Tarih asc, Saat asc");
 
                 #region Planlı turlar
 
@@ -215,21 +215,21 @@ namespace CALRAVEL
                     {
                         PlanSql = " and not (TimeValue(Baslangic) between #" + IlkZaman.AddSeconds(-1).ToString("HH:mm:ss") + "#" + " and #" + SonZaman.ToString("HH:mm:59") + "#)";
                     }
-                    System.Data.DataTable dt2 = DataBase.tabloOlustur(Data.ConSTR, "Select * from Program where TurID=" + row2["TurID"].ToString() + PlanSql);
+                    System.Data.DataTable programlar = DataBase.tabloOlustur(Data.ConSTR, "Select * from Program where TurID=" + turSatiri["TurID"].ToString() + PlanSql);
                     IlkTarih = secilenIlkTarih;
                     SonTarih = secilenSonTarih;
                     // Creates one empty planned run for every scheduled start whose weekday flag
                     // is set, on each date in the period.
                     for (; IlkTarih.Date <= SonTarih.Date; IlkTarih = IlkTarih.AddDays(1))
                     {
-                        foreach (DataRow dr in dt2.Rows)
+                        foreach (DataRow dr in programlar.Rows)
                         {
                             if (Convert.ToBoolean(dr[GunGetir((int)IlkTarih.Date.DayOfWeek)].ToString()))
                             {
                                 Tur x = new Tur
                                 {
-                                    TurID = row2["TurID"].ToString().ToInt32(),
-                                    TurAdi = row2["Isim"].ToString(),
+                                    TurID = turSatiri["TurID"].ToString().ToInt32(),
+                                    TurAdi = turSatiri["Isim"].ToString(),
                                     Tarih = IlkTarih.Date,
                                     Saat = dr["Baslangic"].ToString().ToDateTime(),
                                     Planli = true,
@@ -290,12 +290,12 @@ namespace CALRAVEL
                     {
                         t = new Tur();
                         t.ID = this.Count;
-                        t.TurID = row2["TurID"].ToString().ToInt32();
-                        t.TurAdi = row2["Isim"].ToString();
+                        t.TurID = turSatiri["TurID"].ToString().ToInt32();
+                        t.TurAdi = turSatiri["Isim"].ToString();
                         t.Tarih = TarihBolum;
                         t.Saat = SaatBolum;
                         t.BaslamaZamani = TarihSaat;
-                        t.Uzunluk = row2["Uzunluk"].ToString().ToInt32();
+                        t.Uzunluk = turSatiri["Uzunluk"].ToString().ToInt32();
                         t.Tolerans = tolerans;
                         // E.g. start 10:00, length 30, tolerance 5: reads after 10:30 are late,
                         // and a read after 10:35 starts a new run.
@@ -320,12 +320,12 @@ namespace CALRAVEL
                         this.Add(t);
                         t = new Tur();
                         t.ID = this.Count;
-                        t.TurID = row2["TurID"].ToString().ToInt32();
-                        t.TurAdi = row2["Isim"].ToString();
+                        t.TurID = turSatiri["TurID"].ToString().ToInt32();
+                        t.TurAdi = turSatiri["Isim"].ToString();
                         t.Tarih = TarihBolum;
                         t.Saat = SaatBolum;
                         t.BaslamaZamani = TarihSaat;
-                        t.Uzunluk = row2["Uzunluk"].ToString().ToInt32();
+                        t.Uzunluk = turSatiri["Uzunluk"].ToString().ToInt32();
                         t.Tolerans = tolerans;
                         t.TurKapanisZamani = TarihSaat.AddMinutes(t.Uzunluk);
                         t.TurTamKapanis = t.TurKapanisZamani.AddMinutes(t.Tolerans);

@@ -291,28 +291,28 @@ namespace CALRAVEL
             RaporDetay.Columns.Add("Tour");
             RaporDetay.Columns.Add("BackColor", typeof(System.Drawing.Color));
 
-            foreach (DataRow rprdr in rapor.Rows)
+            foreach (DataRow kayit in rapor.Rows)
             {
                 // Color.Empty means no highlight. Its ToArgb() is 0, which is what the Excel
                 // export tests to skip colouring.
                 DataRow RprDr = RaporDetay.NewRow(); RprDr["BackColor"] = System.Drawing.Color.Empty;
                 // If the serial number has no match, the raw number is shown instead.
-                try { RprDr["Reader"] = Okuyucu.Select("SeriNo=" + rprdr["Reader"].ToString())[0]["Isim"].ToString(); }
-                catch { RprDr["Reader"] = rprdr["Reader"].ToString(); }
+                try { RprDr["Reader"] = Okuyucu.Select("SeriNo=" + kayit["Reader"].ToString())[0]["Isim"].ToString(); }
+                catch { RprDr["Reader"] = kayit["Reader"].ToString(); }
                 // ID is the row's position in this result, not a database key.
                 RprDr["ID"] = NewIndexB; 
-                RprDr["CardID"] = rprdr["CardID"].ToString();
+                RprDr["CardID"] = kayit["CardID"].ToString();
                 // The raw reader number is kept so that deletion can match stored rows after
                 // Reader has been replaced by a display name.
-                RprDr["ReaderNo"] = rprdr["Reader"].ToString();
-                RprDr["Tarih"] = Convert.ToDateTime(rprdr["Tarih"].ToString()).Date;
-                RprDr["Saat"] = Convert.ToDateTime(rprdr["Saat"].ToString());
+                RprDr["ReaderNo"] = kayit["Reader"].ToString();
+                RprDr["Tarih"] = Convert.ToDateTime(kayit["Tarih"].ToString()).Date;
+                RprDr["Saat"] = Convert.ToDateTime(kayit["Saat"].ToString());
                 // When the ID is non-zero but missing from Personel, Username keeps the value from
                 // an earlier row. Type 2 rows also overwrite it further down.
-                if (rprdr["PersonelID"].ToString() != "0")
+                if (kayit["PersonelID"].ToString() != "0")
                 {
-                    if (Personel.Select("CardID=" + rprdr["PersonelID"].ToString()).Length != 0)
-                    { Username = Personel.Select("CardID=" + rprdr["PersonelID"].ToString())[0]["Isim"].ToString(); }
+                    if (Personel.Select("CardID=" + kayit["PersonelID"].ToString()).Length != 0)
+                    { Username = Personel.Select("CardID=" + kayit["PersonelID"].ToString())[0]["Isim"].ToString(); }
                 }
                 else { Username = ""; }
 
@@ -320,10 +320,10 @@ namespace CALRAVEL
                 // added below.
                 try
                 {
-                    switch (rprdr["TypeID"].ToString())
+                    switch (kayit["TypeID"].ToString())
                     {
-                        case "1": RprDr["TypeID"] = Cesit.Select("CardID=1")[0]["Isim"].ToString(); RprDr["Point"] = (Nokta.Select("CardID=" + rprdr["NoktaID"].ToString()).Length == 0) ? "" : (Nokta.Select("CardID=" + rprdr["NoktaID"].ToString())[0]["Isim"].ToString()); break;
-                        case "2": RprDr["TypeID"] = Cesit.Select("CardID=2")[0]["Isim"].ToString(); RprDr["Person"] = (Personel.Select("CardID=" + rprdr["PersonelID"].ToString()).Length == 0) ? "" : (Personel.Select("CardID=" + rprdr["PersonelID"].ToString())[0]["Isim"].ToString()); break;
+                        case "1": RprDr["TypeID"] = Cesit.Select("CardID=1")[0]["Isim"].ToString(); RprDr["Point"] = (Nokta.Select("CardID=" + kayit["NoktaID"].ToString()).Length == 0) ? "" : (Nokta.Select("CardID=" + kayit["NoktaID"].ToString())[0]["Isim"].ToString()); break;
+                        case "2": RprDr["TypeID"] = Cesit.Select("CardID=2")[0]["Isim"].ToString(); RprDr["Person"] = (Personel.Select("CardID=" + kayit["PersonelID"].ToString()).Length == 0) ? "" : (Personel.Select("CardID=" + kayit["PersonelID"].ToString())[0]["Isim"].ToString()); break;
                         case "3":
                             // A type 3 row that comes straight after a type 1 row is folded into
                             // that row's Event column when it falls 0 to EventInterval minutes
@@ -332,21 +332,21 @@ namespace CALRAVEL
                             // they merge. continue skips both the Add and NewIndexB++, so no row
                             // of its own is produced, and noktazaman is reset so that a second
                             // event after the same checkpoint gets a row of its own.
-                            TimeSpan zamanAralik = Convert.ToDateTime(rprdr["Tarih"]).Date + Convert.ToDateTime(rprdr["Saat"]).TimeOfDay - noktazaman;
+                            TimeSpan zamanAralik = Convert.ToDateTime(kayit["Tarih"]).Date + Convert.ToDateTime(kayit["Saat"]).TimeOfDay - noktazaman;
                             // NewIndexA holds the index of the last type 1 row and NewIndexB the
                             // index of the next row to be added. A difference of 1 therefore means
                             // the previous added row was a checkpoint. The first row can never
                             // merge because the difference is 0.
                             if (NewIndexB - NewIndexA == 1 && zamanAralik.TotalMinutes >= 0 && zamanAralik.TotalMinutes <= EventInterval)
                             {
-                                RaporDetay.Rows[RaporDetay.Rows.Count - 1]["Event"] = (Olay.Select("CardID=" + rprdr["OlayID"].ToString()).Length != 0) ? Olay.Select("CardID=" + rprdr["OlayID"].ToString())[0]["Isim"].ToString() : "";
+                                RaporDetay.Rows[RaporDetay.Rows.Count - 1]["Event"] = (Olay.Select("CardID=" + kayit["OlayID"].ToString()).Length != 0) ? Olay.Select("CardID=" + kayit["OlayID"].ToString())[0]["Isim"].ToString() : "";
                                 noktazaman = System.DateTime.Now;
                                 continue;
                             }
                             else
                             {
                                 RprDr["TypeID"] = Cesit.Select("CardID=3")[0]["Isim"].ToString();
-                                RprDr["Person"] = Username; RprDr["Event"] = (Olay.Select("CardID=" + rprdr["OlayID"].ToString()).Length != 0) ? Olay.Select("CardID=" + rprdr["OlayID"].ToString())[0]["Isim"].ToString() : "";
+                                RprDr["Person"] = Username; RprDr["Event"] = (Olay.Select("CardID=" + kayit["OlayID"].ToString()).Length != 0) ? Olay.Select("CardID=" + kayit["OlayID"].ToString())[0]["Isim"].ToString() : "";
                                 // Resetting to the current time makes later events from the past
                                 // give a negative span, so none of them merge until another type 1
                                 // row sets noktazaman again.
@@ -360,23 +360,23 @@ namespace CALRAVEL
                         case "6": RprDr["TypeID"] = Cesit.Select("CardID=6")[0]["Isim"].ToString(); RprDr["Person"] = Username; RprDr["CardID"] = ""; RprDr["BackColor"] = System.Drawing.Color.Bisque; break; default: break;
                     }
 
-                    if (String.Equals(rprdr["TypeID"].ToString(), "1"))
+                    if (String.Equals(kayit["TypeID"].ToString(), "1"))
                     {
-                        RprDr["Aciklama"] = (Nokta.Select("CardID=" + rprdr["NoktaID"].ToString()).Length != 0) ? Nokta.Select("CardID=" + rprdr["NoktaID"].ToString())[0]["Aciklama"].ToString() : "";
+                        RprDr["Aciklama"] = (Nokta.Select("CardID=" + kayit["NoktaID"].ToString()).Length != 0) ? Nokta.Select("CardID=" + kayit["NoktaID"].ToString())[0]["Aciklama"].ToString() : "";
                         // A checkpoint's own event is shown only when OlayID is non-zero.
-                        RprDr["Event"] = (Olay.Select("CardID=" + rprdr["OlayID"].ToString()).Length != 0 && rprdr["OlayID"].ToString() != "0") ? Olay.Select("CardID=" + rprdr["OlayID"].ToString())[0]["Isim"].ToString() : "";
+                        RprDr["Event"] = (Olay.Select("CardID=" + kayit["OlayID"].ToString()).Length != 0 && kayit["OlayID"].ToString() != "0") ? Olay.Select("CardID=" + kayit["OlayID"].ToString())[0]["Isim"].ToString() : "";
                         RprDr["Person"] = Username;
                         // The checkpoint time is built from the date of Tarih and the time of
                         // Saat, to the second, as the reference for merging events.
-                        noktazaman = new DateTime(Convert.ToDateTime(rprdr["Tarih"].ToString()).Year, Convert.ToDateTime(rprdr["Tarih"].ToString()).Month, Convert.ToDateTime(rprdr["Tarih"].ToString()).Day, Convert.ToDateTime(rprdr["Saat"].ToString()).Hour, Convert.ToDateTime(rprdr["Saat"].ToString()).Minute, Convert.ToDateTime(rprdr["Saat"].ToString()).Second);
+                        noktazaman = new DateTime(Convert.ToDateTime(kayit["Tarih"].ToString()).Year, Convert.ToDateTime(kayit["Tarih"].ToString()).Month, Convert.ToDateTime(kayit["Tarih"].ToString()).Day, Convert.ToDateTime(kayit["Saat"].ToString()).Hour, Convert.ToDateTime(kayit["Saat"].ToString()).Minute, Convert.ToDateTime(kayit["Saat"].ToString()).Second);
                         // Tour is set only for a non-zero TurID. If several rows match, the last
                         // one wins.
-                        foreach (DataRow turSatiri in Tur.Rows) { if (turSatiri["TurID"].ToString() == rprdr["TurID"].ToString() && rprdr["TurID"].ToString() != "0") { RprDr["Tour"] = turSatiri["Isim"].ToString(); } }
+                        foreach (DataRow turSatiri in Tur.Rows) { if (turSatiri["TurID"].ToString() == kayit["TurID"].ToString() && kayit["TurID"].ToString() != "0") { RprDr["Tour"] = turSatiri["Isim"].ToString(); } }
                         NewIndexA = NewIndexB;
                     }
-                    if (String.Equals(rprdr["TypeID"].ToString(), "2"))
+                    if (String.Equals(kayit["TypeID"].ToString(), "2"))
                     {
-                        RprDr["Aciklama"] = (Personel.Select("CardID=" + rprdr["PersonelID"].ToString()).Length != 0) ? Personel.Select("CardID=" + rprdr["PersonelID"].ToString())[0]["Aciklama"].ToString() : "";
+                        RprDr["Aciklama"] = (Personel.Select("CardID=" + kayit["PersonelID"].ToString()).Length != 0) ? Personel.Select("CardID=" + kayit["PersonelID"].ToString())[0]["Aciklama"].ToString() : "";
                         Username = RprDr["Person"].ToString();
                     }
                    
